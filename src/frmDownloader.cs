@@ -9,7 +9,6 @@ using System.Threading;
 using System.ComponentModel;
 using System.Collections.Generic;
 using GMusicBox.Core;
-using GMusicBox.Properties;
 using GMusicBox.Core.Setting;
 
 namespace GMusicBox

@@ -60,7 +60,7 @@ namespace GMusicBox
             btnDownload.Text = "下载";
             btnTryListen.Text = "试听选中歌曲";
             this.fm = fm;
-            TopMost = Setting.StandardSetting.TopMost;
+            TopMost = Core.Setting.StandardSetting.TopMost;
         }
 
         public frmSearch(frmMain fm, string keyWord)

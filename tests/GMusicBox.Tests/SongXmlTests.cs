@@ -1,0 +1,35 @@
+using System.IO;
+using GMusicBox.Core;
+using Xunit;
+
+namespace GMusicBox.Tests
+{
+    public class SongXmlTests
+    {
+        [Fact]
+        public void SongListWrittenWithToXmlReadsBack()
+        {
+            string dir = TestEnv.Init();
+            Song a = Song.Create("s1", "Rock & <Roll>", new Artists(new[] { new Artist("a1", "甲"), new Artist("a2", "O'Neil") }),
+                new Album("al1", "专辑 \"一\""), 215.5, true, true, "http://ring.example/1");
+            Song b = Song.Create("s2", "第二首", new Artists(), new Album("al2", "B"), 30, false, false, null);
+            string path = Path.Combine(dir, "songs.xml");
+            File.WriteAllText(path, "<results><songList>\r\n" + a.ToXML(2) + b.ToXML(2) + "</songList></results>");
+
+            Song[] s = Song.GetSongList(path);
+            Assert.Equal(2, s.Length);
+            Assert.Equal("Rock & <Roll>", s[0].Name);
+            Assert.Equal("甲、O'Neil - Rock & <Roll>", s[0].ToString());
+            Assert.Equal("a2", s[0].Artist.Items[1].Id);
+            Assert.Equal("专辑 \"一\"", s[0].Album.Name);
+            Assert.Equal("al1", s[0].Album.Id);
+            Assert.Equal(215.5, s[0].Duration);
+            Assert.True(s[0].CanBeDownloaded);
+            Assert.True(s[0].HasFullLyrics);
+            Assert.Equal("http://ring.example/1", s[0].RingtoneUrl);
+            Assert.Empty(s[1].Artist.Items);
+            Assert.False(s[1].CanBeDownloaded);
+            Assert.Equal("", s[1].RingtoneUrl);
+        }
+    }
+}

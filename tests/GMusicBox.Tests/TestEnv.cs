@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using GMusicBox.Core.Setting;
+using Xunit;
+
+// Settings, forms and the audio engine are process-wide state: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GMusicBox.Tests
+{
+    /// <summary>
+    /// Points the program's settings folder (ApplicationData\GMusicBox) at a fresh temporary folder
+    /// and loads every setting file from it, as Program.Main does.
+    /// </summary>
+    static class TestEnv
+    {
+        static string root;
+
+        public static string Init()
+        {
+            if (root == null)
+            {
+                root = Path.Combine(Path.GetTempPath(), "gmb-tests-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(root);
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", root);
+            }
+            LyricShowSetting.Update();
+            MainSetting.Update();
+            StandardSetting.Update();
+            FXSetting.Update();
+            return Settings.SettingSavePath;
+        }
+    }
+}
