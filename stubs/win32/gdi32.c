@@ -3,9 +3,10 @@
  * SelectObject, DeleteObject, DeleteDC). Mono on Linux has no gdi32 (it maps the name to
  * libgdiplus, which lacks these; App.config maps it here). Memory DCs are handed out with
  * a default bitmap selected, as on Windows; SelectObject returns what the DC held before.
- * The bitmap the program selects is Mono's GDI+ bitmap from Bitmap.GetHbitmap: it is only
- * recorded by its handle, and DeleteObject never frees what this file did not create.
+ * The bitmap the program selects comes from Bitmap.GetHbitmap, which under Mono is a GDI+
+ * copy of the image: DeleteObject frees that copy, as it frees the bitmap on Windows.
  */
+#include <dlfcn.h>
 #include "win32.h"
 
 #define MAX_DCS 256
@@ -61,6 +62,17 @@ EXPORT HGDIOBJ SelectObject(HDC hdc, HGDIOBJ obj)
     return old;
 }
 
+static void dispose_gdiplus_image(HGDIOBJ obj)
+{
+    static int (*dispose)(void *);
+    if (!dispose)
+    {
+        void *lib = dlopen("libgdiplus.so.0", RTLD_LAZY);
+        if (lib) dispose = (int (*)(void *))dlsym(lib, "GdipDisposeImage");
+    }
+    if (dispose) dispose(obj);
+}
+
 /* FALSE for an unknown object or one still selected into a DC; the stock bitmap stays. */
 EXPORT BOOL DeleteObject(HGDIOBJ obj)
 {
@@ -73,6 +85,7 @@ EXPORT BOOL DeleteObject(HGDIOBJ obj)
         if (objects[k] == obj)
         {
             objects[k] = NULL;
+            dispose_gdiplus_image(obj);
             return TRUE;
         }
     return FALSE;

@@ -28,6 +28,7 @@ namespace GMusicBox.Tests
             MainSetting.Update();
             StandardSetting.Update();
             FXSetting.Update();
+            Directory.CreateDirectory(Settings.SettingSavePath);
             return Settings.SettingSavePath;
         }
     }
