@@ -1,0 +1,179 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using GMusicBox.Core;
+using MusicServer;
+using Xunit;
+
+namespace GMusicBox.Tests
+{
+    /// <summary>
+    /// Starts the music service stand-in on a free loopback port as the default proxy.
+    /// </summary>
+    public sealed class MusicServiceFixture : IDisposable
+    {
+        public readonly MusicService Service = new MusicService(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "catalog.xml"));
+        readonly IWebProxy saved = WebRequest.DefaultWebProxy;
+
+        public MusicServiceFixture()
+        {
+            Service.Start(0, 50000000);
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", Service.Port);
+        }
+
+        public void Dispose()
+        {
+            WebRequest.DefaultWebProxy = saved;
+            Service.Stop();
+        }
+    }
+
+    public class MusicServiceTests : IClassFixture<MusicServiceFixture>
+    {
+        readonly MusicServiceFixture fx;
+
+        public MusicServiceTests(MusicServiceFixture fx)
+        {
+            this.fx = fx;
+            TestEnv.Init();
+        }
+
+        static string[] Ids(Song[] songs)
+        {
+            return songs.Select(s => s.Id).ToArray();
+        }
+
+        [Fact]
+        public void SearchReturnsTheMatchingSongsWithTheTotal()
+        {
+            int n;
+            Song[] s = Song.Search("夜", 0, out n);
+            Assert.Equal(8, n);
+            Assert.Equal(new[] { "s17", "s18", "s19", "s20", "s21", "s22", "s23", "s25" }, Ids(s));
+            Assert.Equal("陈默、周遥、Lovebird Orchestra - 凌晨三点", s[5].ToString());
+            Assert.Equal("城市夜航", s[5].Album.Name);
+            Assert.Equal(268, s[5].Duration);
+            Assert.True(s[5].HasFullLyrics);
+            Assert.False(s[4].CanBeDownloaded);
+
+            Assert.Empty(Song.Search("nosuchword", 0, out n));
+            Assert.Equal(0, n);
+        }
+
+        [Fact]
+        public void SearchPagesTwentyAtATimeIgnoringCase()
+        {
+            int n0, n1;
+            Song[] p0 = Song.Search("LOVE", 0, out n0);
+            Song[] p1 = Song.Search("LOVE", 1, out n1);
+            Assert.Equal(23, n0);
+            Assert.Equal(23, n1);
+            Assert.Equal(20, p0.Length);
+            Assert.Equal(new[] { "s28", "s29", "s30" }, Ids(p1));
+            Assert.Equal(23, Ids(p0).Union(Ids(p1)).Count());
+            Assert.DoesNotContain("s01", Ids(p0));
+        }
+
+        [Fact]
+        public void AlbumDataIsFilled()
+        {
+            Album a = new Album("al01", "");
+            a.GetAlbumData();
+            Assert.Equal("雨季来信", a.Name);
+            Assert.Equal("林小雨", a.Artist.Name);
+            Assert.Equal("m/al01", a.ThumbnailLink);
+            Assert.Equal(new[] { "s01", "s02", "s03", "s04", "s05", "s06", "s07", "s08" }, Ids(a.Song));
+        }
+
+        [Fact]
+        public void DownloadUrlGivesTheSongFileOnlyWhenDownloadable()
+        {
+            string url = Song.Create("s24").GetDownloadUrl();
+            Assert.NotNull(url);
+            byte[] mp3 = new WebClient().DownloadData(url);
+            Assert.Equal(1000 * 96, mp3.Length);
+            using (NLayer.MpegFile f = new NLayer.MpegFile(new MemoryStream(mp3)))
+                Assert.Equal(24.0, f.Duration.TotalSeconds, 1);
+
+            Assert.Null(Song.Create("s04").GetDownloadUrl());
+        }
+
+        [Fact]
+        public void SongStreamingGivesAddressesAndCachesTheLyric()
+        {
+            SongStreaming ss = new SongStreaming("s25");
+            ss.GetSongStreamingData();
+            Assert.NotNull(ss.SongUrl);
+            Assert.NotNull(ss.AlbumThumbnailLink);
+            string path = ss.DownloadLyrics();
+            Assert.Equal(Helper.GetCachePath(Helper.CacheType.Lyric, "s25.lrc"), path);
+            Assert.Contains("[00:17.00][00:24.00]晚风轻轻唱 晚安 晚安", File.ReadAllText(path));
+
+            // No lyric (s26); no cover (s17); an unknown song leaves everything null.
+            ss = new SongStreaming("s26");
+            ss.GetSongStreamingData();
+            Assert.Null(ss.LyricsUrl);
+            Assert.Null(ss.DownloadLyrics());
+            ss = new SongStreaming("s17");
+            ss.GetSongStreamingData();
+            Assert.Null(ss.AlbumThumbnailLink);
+            ss = new SongStreaming("nosuchsong");
+            ss.GetSongStreamingData();
+            Assert.Null(ss.SongUrl);
+        }
+
+        [Fact]
+        public void ChartsAndTopicListsAreNamedListsOfSongs()
+        {
+            MusicList chart = new MusicList("http://www.google.cn/music/chartlisting?q=newsongs&output=xml", "");
+            chart.GetChartData();
+            Assert.Equal("新歌榜", chart.Name);
+            Assert.Equal(10, chart.Songs.Count);
+            Assert.Equal("Lovely Day Off", chart[0].Name);
+
+            MusicList[] topics = MusicList.GetTopiclistings();
+            Assert.Equal(new[] { "雨天听的歌", "Late Night Drive 深夜驾车", "一分钟以内的短曲" }, topics.Select(t => t.Name).ToArray());
+            Assert.Equal(new[] { "s24", "s25", "s26" }, Ids(topics[2].Songs.ToArray()));
+
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", 1);
+            Assert.Null(MusicList.GetTopiclistings());
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", fx.Service.Port);
+        }
+
+        [Fact]
+        public void SavedListLoadsBackWithItsNameAndSongs()
+        {
+            int n;
+            MusicList ml = new MusicList("", "默认列表");
+            ml.Songs.AddRange(Song.Search("雨", 0, out n));
+            ml.Name = "我的 <列表> & 1";
+            string path = TestEnv.Init() + @"\Config\PlayLists\list0.xml";
+            Helper.CreateDirectory(path);
+            ml.Save(path);
+
+            MusicList back = new MusicList();
+            back.Load(path);
+            Assert.Equal("我的 <列表> & 1", back.Name);
+            Assert.Equal(Ids(ml.Songs.ToArray()), Ids(back.Songs.ToArray()));
+            Assert.Equal(ml[2].ToString(), back[2].ToString());
+        }
+
+        [Fact]
+        public void RangeRequestResumesTheSongFile()
+        {
+            string url = "http://www.google.cn/music/file?id=s24";
+            byte[] all = new WebClient().DownloadData(url);
+            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
+            req.AddRange(960);
+            using (HttpWebResponse res = (HttpWebResponse)req.GetResponse())
+            using (MemoryStream ms = new MemoryStream())
+            {
+                res.GetResponseStream().CopyTo(ms);
+                Assert.Equal(HttpStatusCode.PartialContent, res.StatusCode);
+                Assert.Equal("bytes 960-95999/96000", res.Headers["Content-Range"]);
+                Assert.Equal(all.Skip(960).ToArray(), ms.ToArray());
+            }
+        }
+    }
+}
