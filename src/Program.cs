@@ -12,7 +12,9 @@ namespace GMusicBox
         /// </summary>
         internal static string[] Charts = new string[]
         {
-            "CHARTS"
+            "http://www.google.cn/music/chartlisting?q=newsongs&output=xml",
+            "http://www.google.cn/music/chartlisting?q=hotsongs&output=xml",
+            "http://www.google.cn/music/chartlisting?q=chinese&output=xml"
         };
 
         /// <summary>

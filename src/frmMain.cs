@@ -168,6 +168,7 @@ namespace GMusicBox
 			be.PlayStateChanged += new EventHandler(be_PlayStateChanged);
 			be.Tick += new EventHandler(be_Tick);
 			mder.Connected += new EventHandler(mder_Connected);
+			mder.ConnectFailed += new EventHandler(mder_ConnectionFailed);
 			Initialize();
 		}
 
@@ -4026,6 +4027,7 @@ namespace GMusicBox
 			this.lvwLists.Tag = "0";
 			this.lvwLists.UseCompatibleStateImageBehavior = false;
 			this.lvwLists.View = System.Windows.Forms.View.Details;
+			this.lvwLists.AfterLabelEdit += new System.Windows.Forms.LabelEditEventHandler(this.lvwLists_AfterLabelEdit);
 			this.lvwLists.SelectedIndexChanged += new System.EventHandler(this.ToggleList);
 			// 
 			// columnHeader12

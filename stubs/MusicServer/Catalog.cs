@@ -185,7 +185,7 @@ namespace MusicServer
         {
             XElement s = Find("song", id);
             if (s == null) return null;
-            int frames = (int)Math.Round(double.Parse(Attr(s, "duration"), System.Globalization.CultureInfo.InvariantCulture) / FrameSeconds);
+            int frames = (int)Math.Ceiling(double.Parse(Attr(s, "duration"), System.Globalization.CultureInfo.InvariantCulture) / FrameSeconds);
             byte[] data = new byte[frames * FrameSize];
             for (int i = 0; i < frames; i++) Buffer.BlockCopy(FrameHeader, 0, data, i * FrameSize, FrameHeader.Length);
             return data;
