@@ -111,11 +111,11 @@ namespace GMusicBox
 
         private void bgw_DoWork(object sender, DoWorkEventArgs e)
         {
-            // The out value is divided by 20 with integer division to get a page count, for
-            // example 45 gives 2. This runs on the worker thread, and RunWorkerCompleted reads
-            // totalPages afterwards on the UI thread.
+            // The out value is divided by 20, rounding up, to get a page count, for example 45
+            // gives 3. This runs on the worker thread, and RunWorkerCompleted reads totalPages
+            // afterwards on the UI thread.
             e.Result = Song.Search(txtKeyWord.Text, currentPage, out totalPages);
-            totalPages /= 20;
+            totalPages = (totalPages + 19) / 20;
         }
 
         private void bgw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

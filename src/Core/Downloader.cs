@@ -120,6 +120,7 @@ namespace GMusicBox.Core
                     if (resp.StatusCode != HttpStatusCode.PartialContent) from = 0;
                     total = from + resp.ContentLength;
                     if (t.Cancelled) return;
+                    Helper.CreateDirectory(file);
                     File.WriteAllLines(cfg, new string[] { url, total.ToString() });
                     FileLenght = (int)total;
                     DownloadedSize = (int)from;
