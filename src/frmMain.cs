@@ -1615,6 +1615,8 @@ namespace GMusicBox
 		/// </summary>
 		private void lvwLists_AfterLabelEdit(object sender, LabelEditEventArgs e)
 		{
+			// A cancelled edit gives no label; the list keeps its name.
+			if (e.Label == null) return;
 			int current = lvwLists.Items[e.Item].Index;
 			songs[0][current].Name = e.Label;
 			SaveList(current);
@@ -2243,10 +2245,13 @@ namespace GMusicBox
 					EraserInfos();
 				}
 				if (playing[0] == 0 && playing[1] == 0 && songs[0][0].Songs.Count > playing[2]) playing[2] = 0;
+				// A playing list below the deleted one moves up.
+				if (playing[0] == 0 && playing[1] > lvwLists.SelectedItems[0].Index) playing[1]--;
 				songs[0].RemoveAt(lvwLists.SelectedItems[0].Index);
 				lvwLists.SelectedItems[0].Remove();
-				// The first list is selected afterwards and the files are renumbered by
-				// SaveAllLists.
+				// The rows get their new {0, index} tags, the first list is selected afterwards
+				// and the files are renumbered by SaveAllLists.
+				for (int k = 0; k < lvwLists.Items.Count; k++) lvwLists.Items[k].Tag = new int[2] { 0, k };
 				lvwLists.Items[0].Selected = true;
 				SaveAllLists();
 			}
@@ -2629,13 +2634,12 @@ namespace GMusicBox
 					if (playing[0] == 0)
 						if (idx == playing[1]) playing[1] = idx - c;
 						else if (idx > playing[1]) playing[1]++;
-						else if (idx < playing[1]) playing[1]--;
 					lvwLists.Items.RemoveAt(idx);
 					lvwLists.Items.Insert(idx - c, clo);
-					// Both touched rows get fresh {0, index} tags, because ToggleList reads the
-					// list position from Tag. lvwLists is single-select, so the loop runs once.
-					lvwLists.Items[idx].Tag = new int[2] { 0, idx };
-					lvwLists.Items[idx - c].Tag = new int[2] { 0, idx - c };
+					// Every row between the two places moved, so all rows get fresh {0, index}
+					// tags, because ToggleList reads the list position from Tag. lvwLists is
+					// single-select, so the loop runs once.
+					for (int k = 0; k < lvwLists.Items.Count; k++) lvwLists.Items[k].Tag = new int[2] { 0, k };
 					MusicList bak = songs[0][idx];
 					songs[0].RemoveAt(idx);
 					songs[0].Insert(idx - c, bak);
@@ -2670,8 +2674,7 @@ namespace GMusicBox
 					int idx = lvwLists.SelectedItems[i].Index;
 					if (playing[0] == 0)
 						if (idx == playing[1]) playing[1] = idx - 1;
-						else if (idx > playing[1]) playing[1]++;
-						else if (idx < playing[1]) playing[1]--;
+						else if (idx - 1 == playing[1]) playing[1]++;
 					lvwLists.Items.RemoveAt(idx);
 					lvwLists.Items.Insert(idx - 1, clo);
 					lvwLists.Items[idx].Tag = new int[2] { 0, idx };
@@ -2709,8 +2712,7 @@ namespace GMusicBox
 					int idx = lvwLists.SelectedItems[i].Index;
 					if (playing[0] == 0)
 						if (idx == playing[1]) playing[1] = idx + 1;
-						else if (idx > playing[1]) playing[1]++;
-						else if (idx < playing[1]) playing[1]--;
+						else if (idx + 1 == playing[1]) playing[1]--;
 					lvwLists.Items.RemoveAt(idx);
 					lvwLists.Items.Insert(idx + 1, clo);
 					lvwLists.Items[idx].Tag = new int[2] { 0, idx };
@@ -2751,12 +2753,10 @@ namespace GMusicBox
 					int nidx = idx + lvwLists.Items.Count - c - 1;
 					if (playing[0] == 0)
 						if (idx == playing[1]) playing[1] = nidx;
-						else if (idx > playing[1]) playing[1]++;
 						else if (idx < playing[1]) playing[1]--;
 					lvwLists.Items.RemoveAt(idx);
 					lvwLists.Items.Insert(idx + lvwLists.Items.Count - c, clo);
-					lvwLists.Items[idx].Tag = new int[2] { 0, idx };
-					lvwLists.Items[nidx].Tag = new int[2] { 0, nidx };
+					for (int k = 0; k < lvwLists.Items.Count; k++) lvwLists.Items[k].Tag = new int[2] { 0, k };
 					MusicList bak = songs[0][idx];
 					songs[0].RemoveAt(idx);
 					songs[0].Insert(nidx, bak);
