@@ -340,6 +340,9 @@ namespace GMusicBox
 			if (di.Exists)
 			{
 				FileInfo[] fi = di.GetFiles("list*.xml");
+				// File n holds list n: the files are taken in that order (shorter names first, so
+				// list10 follows list9), whatever order the file system lists them in.
+				Array.Sort(fi, (a, b) => a.Name.Length != b.Name.Length ? a.Name.Length - b.Name.Length : string.CompareOrdinal(a.Name, b.Name));
 				if (fi.Length == 0)
 				{
 					songs[0].Add(new MusicList("", "默认列表"));
