@@ -693,7 +693,7 @@ namespace GMusicBox
 
             // Only completed files are opened, using the shell's default program.
             if (dt[i].IsCompleted)
-                System.Diagnostics.Process.Start(dt[i].FileName);
+                Helper.OpenWithShell(dt[i].FileName);
         }
 
         private void menuItem3_Click(object sender, EventArgs e)
@@ -701,7 +701,7 @@ namespace GMusicBox
             if (dgw.SelectedRows.Count == 0) return;
 
             int i = dgw.SelectedRows[0].Index;
-            System.Diagnostics.Process.Start(System.IO.Path.GetDirectoryName(dt[i].FileName));
+            Helper.OpenWithShell(System.IO.Path.GetDirectoryName(dt[i].FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar)));
         }
 
         private void dgw_SelectionChanged(object sender, EventArgs e)

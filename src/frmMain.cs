@@ -1985,7 +1985,7 @@ namespace GMusicBox
 				// else is skipped.
 				if (!Uri.TryCreate(s.RingtoneUrl.Trim(), UriKind.Absolute, out uri)) continue;
 				if (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps) continue;
-				System.Diagnostics.Process.Start(uri.AbsoluteUri);
+				Helper.OpenWithShell(uri.AbsoluteUri);
 			}
 		}
 		/// <summary>
@@ -2347,7 +2347,7 @@ namespace GMusicBox
 		/// </summary>
 		private void mnuHelp_Click(object sender, EventArgs e)
 		{
-			System.Diagnostics.Process.Start("http://musicplayer.example/features.html");
+			Helper.OpenWithShell("http://musicplayer.example/features.html");
 		}
 		/// <summary>
 		/// 关于按钮点击事件
@@ -2362,7 +2362,7 @@ namespace GMusicBox
 		/// </summary>
 		private void mnuFeedback_Click(object sender, EventArgs e)
 		{
-			System.Diagnostics.Process.Start("http://musicplayer.example/feedback.html");
+			Helper.OpenWithShell("http://musicplayer.example/feedback.html");
 		}
 		/// <summary>
 		/// 快速设置桌面歌词不透明度

@@ -38,6 +38,7 @@ namespace GMusicBox
             // 
             // btnPrevious
             // 
+            this.btnPrevious.BackColor = System.Drawing.Color.FromArgb(208, 214, 226);
             this.btnPrevious.Location = new System.Drawing.Point(8, 8);
             this.btnPrevious.Name = "btnPrevious";
             this.btnPrevious.Size = new System.Drawing.Size(24, 24);
@@ -57,6 +58,7 @@ namespace GMusicBox
             // 
             // btnNext
             // 
+            this.btnNext.BackColor = System.Drawing.Color.FromArgb(208, 214, 226);
             this.btnNext.Location = new System.Drawing.Point(72, 8);
             this.btnNext.Name = "btnNext";
             this.btnNext.Size = new System.Drawing.Size(24, 24);
@@ -66,6 +68,7 @@ namespace GMusicBox
             // btnDesktopLyric
             // 
             this.btnDesktopLyric.Image = res.DesktopLyric;
+            this.btnDesktopLyric.BackColor = System.Drawing.Color.FromArgb(208, 214, 226);
             this.btnDesktopLyric.Location = new System.Drawing.Point(104, 8);
             this.btnDesktopLyric.Name = "btnDesktopLyric";
             this.btnDesktopLyric.Size = new System.Drawing.Size(24, 24);

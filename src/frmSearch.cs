@@ -452,7 +452,7 @@ namespace GMusicBox
                 else if (s.RingtoneUrl.Trim().StartsWith("http://", StringComparison.OrdinalIgnoreCase)
                     || s.RingtoneUrl.Trim().StartsWith("https://", StringComparison.OrdinalIgnoreCase))
                 {
-                    Process.Start(s.RingtoneUrl);
+                    Helper.OpenWithShell(s.RingtoneUrl);
                 }
             }
         }
