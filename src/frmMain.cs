@@ -335,7 +335,8 @@ namespace GMusicBox
 		{
 			songs[0] = new List<MusicList>();
 			// Playlists are the list*.xml files in the playlists folder. With no folder or no
-			// files, a single default list is created so there is always at least one list.
+			// files, a single default list is created so there is always at least one list; it is
+			// saved at once, so that the lists added later stay in the files of their indices.
 			DirectoryInfo di = new DirectoryInfo(Settings.SettingSavePath + @"\Config\PlayLists");
 			if (di.Exists)
 			{
@@ -346,6 +347,7 @@ namespace GMusicBox
 				if (fi.Length == 0)
 				{
 					songs[0].Add(new MusicList("", "默认列表"));
+					SaveList(0);
 				}
 				else
 				{
@@ -361,6 +363,7 @@ namespace GMusicBox
 			else
 			{
 				songs[0].Add(new MusicList("", "默认列表"));
+				SaveList(0);
 			}
 			for (int i = 0; i < songs[0].Count; i++)
 			{
@@ -1618,10 +1621,9 @@ namespace GMusicBox
 		/// </summary>
 		private void lvwLists_AfterLabelEdit(object sender, LabelEditEventArgs e)
 		{
-			// A cancelled edit gives no label; the list keeps its name.
-			if (e.Label == null) return;
 			int current = lvwLists.Items[e.Item].Index;
-			songs[0][current].Name = e.Label;
+			// A cancelled edit gives no label: the list keeps its name and is saved as it is.
+			if (e.Label != null) songs[0][current].Name = e.Label;
 			SaveList(current);
 			lvwLists.Items[e.Item].Selected = true;
 		}

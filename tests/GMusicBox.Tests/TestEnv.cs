@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Threading;
+using System.Windows.Forms;
 using GMusicBox.Core.Setting;
 using Xunit;
 
@@ -30,6 +32,21 @@ namespace GMusicBox.Tests
             FXSetting.Update();
             Directory.CreateDirectory(Settings.SettingSavePath);
             return Settings.SettingSavePath;
+        }
+
+        /// <summary>
+        /// Runs the message loop (timers, events marshalled to the UI) until the condition holds;
+        /// fails after the timeout.
+        /// </summary>
+        public static void Pump(Func<bool> until, int timeoutMs = 20000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!until())
+            {
+                if (DateTime.Now > end) throw new TimeoutException("the condition did not come true");
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
         }
     }
 }
