@@ -16,7 +16,7 @@ namespace MusicServer
     /// A small HTTP/1.1 server on a loopback port that answers the music service's requests from
     /// the catalogue. It is the program's HTTP proxy: requests come in proxy form
     /// ("GET http://www.google.cn/music/search?... HTTP/1.1") or origin form and are routed by
-    /// path, whatever the host. Every answer ends with Connection: close.
+    /// path, whatever the host. A connection stays open for the client's next request.
     /// </summary>
     public sealed class MusicService
     {
@@ -90,6 +90,10 @@ namespace MusicServer
             public bool Throttled;
         }
 
+        /// <summary>
+        /// Answers the requests of one connection, one after another, until the client closes it:
+        /// HTTP/1.1 clients keep a connection open and send the next request on it.
+        /// </summary>
         void Serve(object state)
         {
             using (TcpClient c = (TcpClient)state)
@@ -97,31 +101,37 @@ namespace MusicServer
                 try
                 {
                     NetworkStream ns = c.GetStream();
-                    string[] head = ReadHead(ns);
-                    string target = head[0].Split(' ')[1];
-                    // Proxy form: drop the scheme and host.
-                    if (!target.StartsWith("/"))
-                    {
-                        int i = target.IndexOf('/', target.IndexOf("://") + 3);
-                        target = i < 0 ? "/" : target.Substring(i);
-                    }
-                    Dictionary<string, string> headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                    for (int i = 1; i < head.Length; i++)
-                    {
-                        int colon = head[i].IndexOf(':');
-                        if (colon > 0) headers[head[i].Substring(0, colon).Trim()] = head[i].Substring(colon + 1).Trim();
-                    }
-                    Reply r;
-                    try { r = Answer(target, headers); }
-                    catch (Exception ex) { r = Text(400, ex.Message); }
-                    if (Log != null) Log(head[0] + " -> " + r.Status);
-                    Send(ns, r);
+                    string[] head;
+                    while (!stopped && (head = ReadHead(ns)).Length > 0)
+                        Serve(ns, head);
                 }
                 catch
                 {
-                    // A client that went away or sent no request.
+                    // A client that went away.
                 }
             }
+        }
+
+        void Serve(NetworkStream ns, string[] head)
+        {
+            string target = head[0].Split(' ')[1];
+            // Proxy form: drop the scheme and host.
+            if (!target.StartsWith("/"))
+            {
+                int i = target.IndexOf('/', target.IndexOf("://") + 3);
+                target = i < 0 ? "/" : target.Substring(i);
+            }
+            Dictionary<string, string> headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            for (int i = 1; i < head.Length; i++)
+            {
+                int colon = head[i].IndexOf(':');
+                if (colon > 0) headers[head[i].Substring(0, colon).Trim()] = head[i].Substring(colon + 1).Trim();
+            }
+            Reply r;
+            try { r = Answer(target, headers); }
+            catch (Exception ex) { r = Text(400, ex.Message); }
+            if (Log != null) Log(head[0] + " -> " + r.Status);
+            Send(ns, r);
         }
 
         /// <summary>
@@ -261,7 +271,7 @@ namespace MusicServer
         {
             int count = r.Count < 0 ? r.Body.Length - r.Offset : r.Count;
             byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + r.Status + " " + Reason(r.Status) + "\r\nContent-Type: " + r.Type
-                + "\r\nContent-Length: " + count + "\r\n" + r.Headers + "Connection: close\r\n\r\n");
+                + "\r\nContent-Length: " + count + "\r\n" + r.Headers + "\r\n");
             s.Write(head, 0, head.Length);
             if (!r.Throttled)
             {

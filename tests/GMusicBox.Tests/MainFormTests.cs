@@ -28,12 +28,7 @@ namespace GMusicBox.Tests
         /// </summary>
         static frmMain Start(bool keepSettings = false)
         {
-            string dir = TestEnv.Init();
-            if (!keepSettings)
-            {
-                Directory.Delete(dir, true);
-                TestEnv.Init();
-            }
+            TestEnv.Init(!keepSettings);
             frmMain fm = new frmMain();
             fm.Show();
             TestEnv.Pump(() => fm.lvwCharts.Items.Count == 3 && fm.lvwTopiclistings.Items.Count == 3);
@@ -45,6 +40,8 @@ namespace GMusicBox.Tests
         /// </summary>
         static void Exit(frmMain fm)
         {
+            // A song still loading would go on writing into the next test's settings folder.
+            TestEnv.Pump(() => !Field<System.ComponentModel.BackgroundWorker>(fm, "backgroundWorker1").IsBusy);
             Call(fm, "mnuExit_Click");
             foreach (Form f in new Form[] { fm.fder, fm.feq, fm.fm, fm.lyricShow1.fdl, fm }) f.Dispose();
         }
@@ -252,6 +249,10 @@ namespace GMusicBox.Tests
             Assert.False(File.Exists((lists + "2.xml").Replace('\\', '/')));
             fm.lvwLists.Items[1].Selected = true;
             Assert.Equal("新列表", Field<Label>(fm, "lblListName").Text);
+            // Moving a list past the playing one moves the playing index the other way.
+            Call(fm, "mnuLMoveUp_Click");
+            Assert.Equal(1, fm.playing[1]);
+            Assert.Equal("新列表", Song.GetSongListName(lists + "0.xml"));
             Exit(fm);
         }
 

@@ -18,7 +18,9 @@ namespace GMusicBox.Tests
 
         public MusicServiceFixture()
         {
-            Service.Start(0, 50000000);
+            // Songs take a moment to arrive, as over a network: frmMain.SetPlaying zeroes the
+            // downloader's counts just after starting the load.
+            Service.Start(0, 1000000);
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", Service.Port);
         }
 

@@ -18,9 +18,10 @@ namespace GMusicBox.Tests
     {
         static string root;
 
-        public static string Init()
+        /// <param name="fresh">whether to start over in a new empty folder</param>
+        public static string Init(bool fresh = false)
         {
-            if (root == null)
+            if (root == null || fresh)
             {
                 root = Path.Combine(Path.GetTempPath(), "gmb-tests-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(root);
@@ -43,7 +44,7 @@ namespace GMusicBox.Tests
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (!until())
             {
-                if (DateTime.Now > end) throw new TimeoutException("the condition did not come true");
+                if (DateTime.Now > end) throw new TimeoutException("the condition did not come true in " + timeoutMs + " ms");
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
