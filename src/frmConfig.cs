@@ -44,9 +44,9 @@ namespace GMusicBox
             this.chkExpanderAnimation = AddCheck(this.tabGeneral, "展开列表时显示动画", 132);
             this.chkShowAd = AddCheck(this.tabGeneral, "显示广告栏", 156);
             AddLabel(this.tabGeneral, "关闭主窗口时：", 186);
-            this.rdoCloseAsk = AddRadio(this.tabGeneral, "询问", 110, 184);
-            this.rdoCloseTray = AddRadio(this.tabGeneral, "最小化到托盘", 170, 184);
-            this.rdoCloseExit = AddRadio(this.tabGeneral, "退出程序", 280, 184);
+            this.rdoCloseAsk = AddRadio(this.tabGeneral, "询问", 110, 184, 60);
+            this.rdoCloseTray = AddRadio(this.tabGeneral, "最小化到托盘", 175, 184, 105);
+            this.rdoCloseExit = AddRadio(this.tabGeneral, "退出程序", 285, 184, 90);
             AddLabel(this.tabGeneral, "缓存上限（MB）：", 216);
             this.numCacheMax = AddNumber(this.tabGeneral, 10, 10000, 214);
             // 
@@ -330,11 +330,11 @@ namespace GMusicBox
             return c;
         }
 
-        private static RadioButton AddRadio(TabPage page, string text, int x, int y)
+        private static RadioButton AddRadio(TabPage page, string text, int x, int y, int width)
         {
             RadioButton r = new RadioButton();
-            r.AutoSize = true;
             r.Location = new Point(x, y);
+            r.Size = new Size(width, 16);
             r.Text = text;
             page.Controls.Add(r);
             return r;
