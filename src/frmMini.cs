@@ -22,6 +22,8 @@ namespace GMusicBox
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
+            // The previous and next buttons show the main window's pictures, scaled down.
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmMain));
             this.btnPrevious = new GMusicBox.ButtonX();
             this.btnPlayPause = new GMusicBox.ButtonX();
             this.btnNext = new GMusicBox.ButtonX();
@@ -38,9 +40,13 @@ namespace GMusicBox
             // 
             // btnPrevious
             // 
+            this.btnPrevious.DowningImage = ((System.Drawing.Image)(resources.GetObject("btnPrevious.DowningImage")));
+            this.btnPrevious.EnterImage = ((System.Drawing.Image)(resources.GetObject("btnPrevious.EnterImage")));
             this.btnPrevious.Location = new System.Drawing.Point(8, 8);
             this.btnPrevious.Name = "btnPrevious";
+            this.btnPrevious.NormalImage = ((System.Drawing.Image)(resources.GetObject("btnPrevious.NormalImage")));
             this.btnPrevious.Size = new System.Drawing.Size(24, 24);
+            this.btnPrevious.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.btnPrevious.TabStop = false;
             this.tp.SetToolTip(this.btnPrevious, "上一曲");
             // 
@@ -57,9 +63,13 @@ namespace GMusicBox
             // 
             // btnNext
             // 
+            this.btnNext.DowningImage = ((System.Drawing.Image)(resources.GetObject("btnNext.DowningImage")));
+            this.btnNext.EnterImage = ((System.Drawing.Image)(resources.GetObject("btnNext.EnterImage")));
             this.btnNext.Location = new System.Drawing.Point(72, 8);
             this.btnNext.Name = "btnNext";
+            this.btnNext.NormalImage = ((System.Drawing.Image)(resources.GetObject("btnNext.NormalImage")));
             this.btnNext.Size = new System.Drawing.Size(24, 24);
+            this.btnNext.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.btnNext.TabStop = false;
             this.tp.SetToolTip(this.btnNext, "下一曲");
             // 
