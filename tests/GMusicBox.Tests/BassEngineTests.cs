@@ -15,7 +15,7 @@ namespace GMusicBox.Tests
         /// Appends silent MP3 frames (MPEG-1 Layer III, 32 kbps, 48 kHz, mono: 24 ms each), as the
         /// music service stand-in serves songs.
         /// </summary>
-        static string Mp3(string path, int frames)
+        internal static string Mp3(string path, int frames)
         {
             using (FileStream fs = new FileStream(path, FileMode.Append, FileAccess.Write, FileShare.ReadWrite))
                 for (int i = 0; i < frames; i++)
@@ -26,7 +26,7 @@ namespace GMusicBox.Tests
             return path;
         }
 
-        static string NewFile()
+        internal static string NewFile()
         {
             return Path.Combine(Directory.CreateDirectory(TestEnv.Init()).FullName, Guid.NewGuid().ToString("N") + ".mp3");
         }
