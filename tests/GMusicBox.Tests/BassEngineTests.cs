@@ -31,11 +31,6 @@ namespace GMusicBox.Tests
             return Path.Combine(Directory.CreateDirectory(TestEnv.Init()).FullName, Guid.NewGuid().ToString("N") + ".mp3");
         }
 
-        static void Pump(int ms, Func<bool> until = null)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (sw.ElapsedMilliseconds < ms && (until == null || !until())) Application.DoEvents();
-        }
 
         [Fact]
         public void PlaysPausesAndSeeks()
@@ -44,13 +39,13 @@ namespace GMusicBox.Tests
             be.Load(Mp3(NewFile(), 125), "歌");
             Assert.Equal(3.0, be.Duration.TotalSeconds, 3);
             be.Play();
-            Pump(300);
+            TestEnv.Pump(300);
             Assert.Equal(BassPlayState.Playing, be.PlayState);
             Assert.InRange(be.Position.TotalSeconds, 0.2, 1.0);
 
             be.Pause();
             double held = be.Position.TotalSeconds;
-            Pump(200);
+            TestEnv.Pump(200);
             Assert.Equal(BassPlayState.Paused, be.PlayState);
             Assert.Equal(held, be.Position.TotalSeconds);
             be.Position = TimeSpan.FromSeconds(2);
@@ -69,13 +64,13 @@ namespace GMusicBox.Tests
             string states = "";
             be.PlayStateChanged += (s, e) => states += be.PlayState + " ";
             be.Play();
-            Pump(5000, () => be.PlayState == BassPlayState.MusicEnded);
+            TestEnv.Pump(() => be.PlayState == BassPlayState.MusicEnded, 5000);
             Assert.Equal("Playing MusicEnded ", states);
             Assert.Equal(be.Duration, be.Position);
             // Play at once after a seek to the start, as the single-song loop does.
             be.Position = TimeSpan.Zero;
             be.Play();
-            Pump(100);
+            TestEnv.Pump(100);
             Assert.Equal(BassPlayState.Playing, be.PlayState);
             be.Free();
         }

@@ -17,31 +17,10 @@ namespace GMusicBox.Tests
     /// The windows the main window opens, run through frmMain under Xvfb (its chart loaders ask
     /// the music service stand-in).
     /// </summary>
-    public class FormsTests : IClassFixture<MusicServiceFixture>, IDisposable
+    public class FormsTests : IClassFixture<MusicServiceFixture>
     {
         public FormsTests(MusicServiceFixture fx)
         {
-            Dispose();
-        }
-
-        /// <summary>Each test starts without the setting files these tests write.</summary>
-        public void Dispose()
-        {
-            TestEnv.Init();
-            foreach (string f in new[] { StandardSetting.FileName, LyricShowSetting.FileName, FXSetting.FileName }) File.Delete(f);
-            TestEnv.Init();
-        }
-
-        static void Pump(int ms, Func<bool> until = null)
-        {
-            Stopwatch w = Stopwatch.StartNew();
-            while (w.ElapsedMilliseconds < ms && (until == null || !until())) Application.DoEvents();
-        }
-
-        /// <summary>Runs one of the main window's private event handlers.</summary>
-        static void Call(object o, string handler, object sender = null)
-        {
-            o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new[] { sender, EventArgs.Empty });
         }
 
         static void Raise(Control c, string on, EventArgs e)
@@ -49,27 +28,11 @@ namespace GMusicBox.Tests
             typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
         }
 
-        static object Field(frmMain fm, string name)
-        {
-            return typeof(frmMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fm);
-        }
-
-        /// <summary>Lets the chart loaders end and frees the hotkeys, the engine and the window.</summary>
-        static void Quit(frmMain fm)
-        {
-            ((System.Threading.Thread)Field(fm, "initChart")).Join(5000);
-            ((System.Threading.Thread)Field(fm, "initTopic")).Join(5000);
-            HotKey hk = (HotKey)Field(fm, "hotkey");
-            if (hk != null) hk.UnregisterHotkeys();
-            fm.be.Free();
-            fm.Dispose();
-        }
-
         [Fact]
         public void ConfigOnTheDesktopLyricTabSavesAndAppliesOnOK()
         {
-            frmMain fm = new frmMain();
-            Call(fm, "mnuDesktopLyricConfig_Click");
+            frmMain fm = TestEnv.StartMain();
+            TestEnv.Call(fm, "mnuDesktopLyricConfig_Click");
             frmConfig fc = Application.OpenForms.OfType<frmConfig>().Single();
             Assert.Equal(1, fc.tabControl1.SelectedIndex);
             // What the colour dialog puts in.
@@ -88,14 +51,14 @@ namespace GMusicBox.Tests
             Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), LyricShowSetting.DTextColor.ToArgb());
             // The main window has registered the new key, so it is taken.
             Assert.Equal(0u, HotKey.RegisterHotKey(IntPtr.Zero, 1, (uint)(HotKey.KeyFlags.MOD_CONTROL | HotKey.KeyFlags.MOD_SHIFT), (uint)Keys.F9));
-            Quit(fm);
+            TestEnv.ExitMain(fm);
         }
 
         [Fact]
         public void ConfigCancelWritesAndChangesNothing()
         {
-            frmMain fm = new frmMain();
-            Call(fm, "btnConfig_Click", fm);
+            frmMain fm = TestEnv.StartMain();
+            TestEnv.Call(fm, "btnConfig_Click", fm);
             frmConfig fc = Application.OpenForms.OfType<frmConfig>().Single();
             Assert.Equal(0, fc.tabControl1.SelectedIndex);
             string keys = StandardSetting.HotKeys;
@@ -110,40 +73,26 @@ namespace GMusicBox.Tests
             Assert.Equal(keys, StandardSetting.HotKeys);
             Assert.Equal(color, LyricShowSetting.DTextColor.ToArgb());
             Assert.False(StandardSetting.TopMost || fm.TopMost);
-            Quit(fm);
-        }
-
-        /// <summary>Closes the main window and answers the question with the given buttons.</summary>
-        static void CloseAndAnswer(frmMain fm, Action<frmCloseEvent> answer)
-        {
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                frmCloseEvent fce = Application.OpenForms.OfType<frmCloseEvent>().FirstOrDefault();
-                if (fce == null) return;
-                t.Stop();
-                answer(fce);
-            };
-            t.Start();
-            fm.Close();
-            t.Dispose();
+            TestEnv.ExitMain(fm);
         }
 
         [Fact]
         public void CloseQuestionReturnsTheChoice()
         {
-            frmMain fm = new frmMain();
-            fm.Show();
-            Pump(300);
-            CloseAndAnswer(fm, fce => { Assert.True(fce.rdoClose.Checked); fce.btnCancel.PerformClick(); });
+            frmMain fm = TestEnv.StartMain();
+            bool asked = false;
+            TestEnv.OnDialog<frmCloseEvent>(fce => { asked = fce.rdoClose.Checked; fce.btnCancel.PerformClick(); });
+            fm.Close();
+            Assert.True(asked);
             Assert.True(fm.Visible);
             Assert.Equal(0, StandardSetting.CloseEvent);
 
-            CloseAndAnswer(fm, fce => { fce.rdoNotify.Checked = true; fce.chkNotAgain.Checked = true; fce.btnOK.PerformClick(); });
+            TestEnv.OnDialog<frmCloseEvent>(fce => { fce.rdoNotify.Checked = true; fce.chkNotAgain.Checked = true; fce.btnOK.PerformClick(); });
+            fm.Close();
             Assert.False(fm.IsDisposed || fm.Visible);
             StandardSetting.Update();
             Assert.Equal(1, StandardSetting.CloseEvent);
-            Quit(fm);
+            TestEnv.ExitMain(fm);
         }
 
         [Fact]
@@ -160,17 +109,14 @@ namespace GMusicBox.Tests
             Assert.Equal(new Size(40, 30), pt.pictureBox1.Image.Size);
             File.Delete(cover);
             pt.Show();
-            Pump(8000, () => pt.IsDisposed);
-            Assert.True(pt.IsDisposed);
+            TestEnv.Pump(() => pt.IsDisposed, 8000);
         }
 
         [Fact]
         public void EqualizerEffectAndBandReachTheEngineAndFXSetting()
         {
-            frmMain fm = new frmMain();
-            fm.Show();
-            Pump(300);
-            Call(fm, "btnEQ_Click");
+            frmMain fm = TestEnv.StartMain();
+            TestEnv.Call(fm, "btnEQ_Click");
             Assert.True(fm.feq.Visible);
             string file = BassEngineTests.Mp3(BassEngineTests.NewFile(), 10);
             fm.be.Load(file, "歌");
@@ -191,18 +137,16 @@ namespace GMusicBox.Tests
             // Closing hides it, and the button shows the same window again.
             fm.feq.Close();
             Assert.False(fm.feq.IsDisposed || fm.feq.Visible);
-            Call(fm, "btnEQ_Click");
+            TestEnv.Call(fm, "btnEQ_Click");
             Assert.True(fm.feq.Visible);
-            Quit(fm);
+            TestEnv.ExitMain(fm);
         }
 
         [Fact]
         public void MiniPlayerMirrorsTheVolumeAndClosingBringsBackTheMainWindow()
         {
-            frmMain fm = new frmMain();
-            fm.Show();
-            Call(fm, "btnGotoMiniMode_Click");
-            Pump(300);
+            frmMain fm = TestEnv.StartMain();
+            TestEnv.Call(fm, "btnGotoMiniMode_Click");
             Assert.False(fm.Visible);
             foreach (double v in new[] { 0.3, 0.2 })
             {
@@ -215,7 +159,7 @@ namespace GMusicBox.Tests
             fm.fm.Close();
             Assert.False(fm.fm.IsDisposed || fm.fm.Visible);
             Assert.True(fm.Visible);
-            Quit(fm);
+            TestEnv.ExitMain(fm);
         }
     }
 }

@@ -62,11 +62,6 @@ namespace GMusicBox.Tests
             return ls;
         }
 
-        static void Pump(Func<bool> until)
-        {
-            DateTime end = DateTime.Now.AddSeconds(5);
-            while (!until() && DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
-        }
 
         [Fact]
         public void TheViewFollowsProgressAndADragSeeks()
@@ -85,7 +80,7 @@ namespace GMusicBox.Tests
 
             // The drag starts from where the last paint left the content under the centre line.
             ls.CurrentProgress = 8;
-            Pump(() => ls.drag != 0);
+            TestEnv.Pump(() => ls.drag != 0);
             int raised = 0;
             ls.ProcessChangedFromDrag += (s, e) => raised++;
             ls.Drag(100, 120); // dragging down goes back in time

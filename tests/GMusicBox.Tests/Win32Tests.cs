@@ -12,11 +12,6 @@ namespace GMusicBox.Tests
     /// <summary>The first commit's Windows API callers, run through stubs/win32 under Xvfb.</summary>
     public class Win32Tests
     {
-        static void Pump(int ms)
-        {
-            Stopwatch w = Stopwatch.StartNew();
-            while (w.ElapsedMilliseconds < ms) { Application.DoEvents(); Thread.Sleep(10); }
-        }
 
         [Fact]
         public void DetailsListViewPaintsOnAShownForm()
@@ -35,9 +30,9 @@ namespace GMusicBox.Tests
                     lv.Items.Add(new ListViewItem(new[] { "第二首", "乙" }));
                     f.Controls.Add(lv);
                     f.Show();
-                    Pump(500);
+                    TestEnv.Pump(500);
                     lv.Refresh();
-                    Pump(200);
+                    TestEnv.Pump(200);
                 }
             }
             finally { Application.ThreadException -= h; }
@@ -51,11 +46,11 @@ namespace GMusicBox.Tests
             using (Bitmap b = new Bitmap(300, 60, PixelFormat.Format32bppArgb))
             {
                 f.Show();
-                Pump(200);
+                TestEnv.Pump(200);
                 using (Graphics g = Graphics.FromImage(b)) g.DrawString("歌词", SystemFonts.DefaultFont, Brushes.Yellow, 0, 0);
                 f.SetBitmap(b);
                 f.SetBitmap(b, 128);
-                Pump(100);
+                TestEnv.Pump(100);
             }
         }
 
