@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Threading;
@@ -20,6 +21,7 @@ namespace GMusicBox.Core
         {
             public volatile bool Cancelled;
             public HttpWebRequest Request;
+            public Stopwatch Since = Stopwatch.StartNew();
         }
 
         private Transfer current;
@@ -111,6 +113,9 @@ namespace GMusicBox.Core
                 }
                 t.Request = (HttpWebRequest)WebRequest.Create(url);
                 if (t.Cancelled) return;
+                // The save folder (the default Downloads folder, or one typed in the dialog) may
+                // not exist yet.
+                Helper.CreateDirectory(file);
                 if (to > 0) t.Request.AddRange(from, to - 1);
                 else if (from > 0) t.Request.AddRange(from);
                 using (HttpWebResponse resp = (HttpWebResponse)t.Request.GetResponse())
@@ -123,7 +128,7 @@ namespace GMusicBox.Core
                     File.WriteAllLines(cfg, new string[] { url, total.ToString() });
                     FileLenght = (int)total;
                     DownloadedSize = (int)from;
-                    if (Connected != null) Connected(this, EventArgs.Empty);
+                    Raise(t, Connected);
                     using (FileStream fs = new FileStream(file, FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite))
                     {
                         fs.SetLength(from);
@@ -146,7 +151,7 @@ namespace GMusicBox.Core
             }
             catch
             {
-                if (!t.Cancelled && ConnectFailed != null) ConnectFailed(this, EventArgs.Empty);
+                Raise(t, ConnectFailed);
             }
         }
 
@@ -156,7 +161,20 @@ namespace GMusicBox.Core
             FileLenght = (int)total;
             DownloadedSize = (int)total;
             IsDownloadCompleted = true;
-            if (!t.Cancelled && DownloadCompleted != null) DownloadCompleted(this, EventArgs.Empty);
+            Raise(t, DownloadCompleted);
+        }
+
+        /// <summary>
+        /// Raises an event of the transfer unless it was cancelled, no sooner than 100 ms after
+        /// Start: frmDownloader.StartDownload marks its task as downloading only after Start has
+        /// returned, and its handlers ignore an event that comes before (a null address fails at
+        /// once, a small lyric file is whole within milliseconds): the task would hang.
+        /// </summary>
+        private void Raise(Transfer t, EventHandler e)
+        {
+            long wait = 100 - t.Since.ElapsedMilliseconds;
+            if (wait > 0) Thread.Sleep((int)wait);
+            if (!t.Cancelled && e != null) e(this, EventArgs.Empty);
         }
     }
 }
