@@ -16,7 +16,7 @@ namespace MusicServer
     /// A small HTTP/1.1 server on a loopback port that answers the music service's requests from
     /// the catalogue. It is the program's HTTP proxy: requests come in proxy form
     /// ("GET http://www.google.cn/music/search?... HTTP/1.1") or origin form and are routed by
-    /// path, whatever the host. Every answer ends with Connection: close.
+    /// path, whatever the host. Every answer ends with Connection: close and Proxy-Connection: close.
     /// </summary>
     public sealed class MusicService
     {
@@ -260,8 +260,10 @@ namespace MusicServer
         void Send(Stream s, Reply r)
         {
             int count = r.Count < 0 ? r.Body.Length - r.Offset : r.Count;
+            // Through a proxy, Mono's client goes by Proxy-Connection: without it, it sometimes sent
+            // the next request (a redirect's) on this closed connection and failed (ReceiveFailure).
             byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + r.Status + " " + Reason(r.Status) + "\r\nContent-Type: " + r.Type
-                + "\r\nContent-Length: " + count + "\r\n" + r.Headers + "Connection: close\r\n\r\n");
+                + "\r\nContent-Length: " + count + "\r\n" + r.Headers + "Connection: close\r\nProxy-Connection: close\r\n\r\n");
             s.Write(head, 0, head.Length);
             if (!r.Throttled)
             {
