@@ -1,0 +1,188 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Windows.Forms;
+using GMusicBox.Core;
+using MusicServer;
+using Xunit;
+
+namespace GMusicBox.Tests
+{
+    /// <summary>
+    /// The download manager as frmMain.AddTask drives it, against the music service stand-in.
+    /// </summary>
+    public class DownloadTests : IClassFixture<MusicServiceFixture>
+    {
+        readonly string dir;
+        static bool warm;
+
+        public DownloadTests(MusicServiceFixture fx)
+        {
+            dir = TestEnv.Init() + @"\Downloads" + Guid.NewGuid().ToString("N") + @"\";
+            Helper.CreateDirectory(TestEnv.Init() + @"\Config\Downloads.xml");
+            if (!warm)
+            {
+                // Once: a cold first run (JIT, fonts, first request) lasts until the form's first
+                // one-second tick, whose cell updates race those of the downloader's thread.
+                warm = true;
+                ConcurrentQueue<string> events = new ConcurrentQueue<string>();
+                frmDownloader fd = Run(events, Task("s24", "warm.lrc", true));
+                Pump(() => events.Contains("completed"));
+                fd.Dispose();
+            }
+            File.Delete(TestEnv.Init() + @"\Config\Downloads.xml");
+        }
+
+        static void Pump(Func<bool> done, int ms = 20000)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!done() && sw.ElapsedMilliseconds < ms)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(done(), "timed out");
+        }
+
+        static byte[] Served(string id)
+        {
+            return new WebClient().DownloadData("http://www.google.cn/music/file?id=" + id);
+        }
+
+        static DataGridView Grid(frmDownloader fd)
+        {
+            return fd.Controls.OfType<DataGridView>().Single();
+        }
+
+        /// <summary>The colour near the right end of a row's progress bar.</summary>
+        static Color BarEnd(frmDownloader fd, int row)
+        {
+            Bitmap b = (Bitmap)Grid(fd).Rows[row].Cells[3].Value;
+            return b.GetPixel(b.Width - 4, 7);
+        }
+
+        /// <summary>
+        /// Adds the tasks and starts them, as frmMain.AddTask does. The events are recorded after
+        /// the form's own handlers, which may have started the next task; a connection is recorded
+        /// with the number of tasks completed by then.
+        /// </summary>
+        static frmDownloader Run(ConcurrentQueue<string> events, params DownloadTask[] tasks)
+        {
+            frmDownloader fd = new frmDownloader();
+            fd.dwr.Connected += (s, e) => events.Enqueue(fd.dwr.FileName + " after " + fd.dt.Count(t => t.IsCompleted));
+            fd.dwr.ConnectFailed += (s, e) => events.Enqueue("failed");
+            fd.dwr.DownloadCompleted += (s, e) => events.Enqueue("completed");
+            fd.Show();
+            fd.dt.AddRange(tasks);
+            fd.AddRow();
+            fd.RefreshTask();
+            return fd;
+        }
+
+        DownloadTask Task(string id, string file, bool lyrics = false)
+        {
+            return new DownloadTask(Song.Create(id)) { FileName = dir + file, IsLyrics = lyrics };
+        }
+
+        [Fact]
+        public void TasksDownloadOneAfterAnotherAndAreSavedAsDone()
+        {
+            ConcurrentQueue<string> events = new ConcurrentQueue<string>();
+            frmDownloader fd = Run(events, Task("s24", "Morning Bell.mp3"), Task("s24", "Morning Bell.lrc", true), Task("s26", "Postcard.mp3"));
+            Pump(() => events.Count(e => e == "completed") == 3);
+
+            // One at a time: each starts after the ones before it have completed.
+            string[] names = fd.dt.Select(t => t.FileName).ToArray();
+            Assert.Equal(names.Select((n, i) => n + " after " + i), events.Where(e => e != "completed"));
+            Assert.Equal(Served("s24"), File.ReadAllBytes(names[0]));
+            Assert.Contains("[00:13.00][00:18.50]Good morning, good morning", File.ReadAllText(names[1]));
+            Assert.Equal(Served("s26"), File.ReadAllBytes(names[2]));
+            Assert.DoesNotContain(names, n => File.Exists(n + ".cfg"));
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.Equal("已完成", Grid(fd).Rows[i].Cells[5].Value);
+                Color c = BarEnd(fd, i);
+                Assert.True(c.G > c.R && c.G > c.B, "full green bar");
+            }
+            fd.Dispose();
+
+            frmDownloader again = new frmDownloader();
+            Assert.Equal(names, again.dt.Select(t => t.FileName));
+            Assert.Equal(new[] { false, true, false }, again.dt.Select(t => t.IsLyrics));
+            Assert.True(again.dt.All(t => t.IsCompleted && !t.IsDownloading));
+            Assert.Equal(Helper.GetStringFromBytes(Served("s26").Length), Grid(again).Rows[2].Cells[2].Value);
+            Assert.Equal("已完成", Grid(again).Rows[2].Cells[5].Value);
+            again.Dispose();
+        }
+
+        [Fact]
+        public void ASongThatCannotBeDownloadedEndsAsAnErrorAndTheNextRuns()
+        {
+            // s04 may not be downloaded: its address is null.
+            ConcurrentQueue<string> events = new ConcurrentQueue<string>();
+            frmDownloader fd = Run(events, Task("s04", "慢慢走.mp3"), Task("s24", "Morning Bell.mp3"));
+            Pump(() => events.Count == 3);
+
+            Assert.Equal(new[] { "failed", fd.dt[1].FileName + " after 1", "completed" }, events);
+            Assert.True(fd.dt.All(t => t.IsCompleted && !t.IsDownloading));
+
+            Assert.Equal("错误", Grid(fd).Rows[0].Cells[5].Value);
+            Color c = BarEnd(fd, 0);
+            Assert.True(c.R > c.G && c.R > c.B, "red bar");
+            Assert.Equal("已完成", Grid(fd).Rows[1].Cells[5].Value);
+            Assert.Equal(Served("s24"), File.ReadAllBytes(fd.dt[1].FileName));
+            fd.Dispose();
+        }
+
+        [Fact]
+        public void APausedDownloadResumesToTheSameBytes()
+        {
+            MusicService slow = new MusicService(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "catalog.xml"));
+            List<string> log = new List<string>();
+            slow.Log = l => { lock (log) log.Add(l); };
+            slow.Start(0, 40000);
+            IWebProxy saved = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", slow.Port);
+            try
+            {
+                ConcurrentQueue<string> events = new ConcurrentQueue<string>();
+                frmDownloader fd = Run(events, Task("s26", "Postcard.mp3"));
+                Button startPause = fd.Controls.OfType<GButton>().Single(b => b.Text == "开始/暂停");
+                Grid(fd).Rows[0].Selected = true;
+                // Speed and time left shown each second (some 39 KB/s and a few seconds).
+                Pump(() => (string)Grid(fd).Rows[0].Cells[4].Value != "0 KB/s");
+                Assert.Matches("^[1-9][0-9]* KB/s$", (string)Grid(fd).Rows[0].Cells[4].Value);
+                Assert.Matches("^00:00:[0-5][0-9]$", (string)Grid(fd).Rows[0].Cells[5].Value);
+                Color c = BarEnd(fd, 0);
+                Assert.True(c.R == c.G && c.G == c.B, "part of the bar empty");
+
+                startPause.PerformClick();
+                Assert.False(fd.dwr.IsDownloadStarted);
+                Assert.True(File.Exists(fd.dt[0].FileName + ".cfg"));
+                long size = new FileInfo(fd.dt[0].FileName).Length;
+                System.Threading.Thread.Sleep(500);
+                Application.DoEvents();
+                Assert.Equal(size, new FileInfo(fd.dt[0].FileName).Length);
+                Assert.False(fd.dt[0].IsCompleted);
+
+                startPause.PerformClick();
+                Pump(() => events.Contains("completed"));
+                Assert.True(fd.dt[0].IsCompleted);
+                // Resumed with a Range request, not fetched again from the start.
+                lock (log) Assert.Equal(new[] { "200", "206" }, log.Where(l => l.Contains("file?id=s26")).Select(l => l.Substring(l.Length - 3)));
+                Assert.Equal(Served("s26"), File.ReadAllBytes(fd.dt[0].FileName));
+                fd.Dispose();
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = saved;
+                slow.Stop();
+            }
+        }
+    }
+}
