@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -69,12 +68,12 @@ namespace GMusicBox.Tests
         /// <summary>
         /// Adds the tasks and starts them, as frmMain.AddTask does. The events are recorded after
         /// the form's own handlers, which may have started the next task; a connection is recorded
-        /// with the number of tasks completed by then.
+        /// with the number of tasks completed by then and the byte it starts from.
         /// </summary>
         static frmDownloader Run(ConcurrentQueue<string> events, params DownloadTask[] tasks)
         {
             frmDownloader fd = new frmDownloader();
-            fd.dwr.Connected += (s, e) => events.Enqueue(fd.dwr.FileName + " after " + fd.dt.Count(t => t.IsCompleted));
+            fd.dwr.Connected += (s, e) => events.Enqueue(fd.dwr.FileName + " after " + fd.dt.Count(t => t.IsCompleted) + " from " + fd.dwr.DownloadedSize);
             fd.dwr.ConnectFailed += (s, e) => events.Enqueue("failed");
             fd.dwr.DownloadCompleted += (s, e) => events.Enqueue("completed");
             fd.Show();
@@ -98,7 +97,7 @@ namespace GMusicBox.Tests
 
             // One at a time: each starts after the ones before it have completed.
             string[] names = fd.dt.Select(t => t.FileName).ToArray();
-            Assert.Equal(names.Select((n, i) => n + " after " + i), events.Where(e => e != "completed"));
+            Assert.Equal(names.Select((n, i) => n + " after " + i + " from 0"), events.Where(e => e != "completed"));
             Assert.Equal(Served("s24"), File.ReadAllBytes(names[0]));
             Assert.Contains("[00:13.00][00:18.50]Good morning, good morning", File.ReadAllText(names[1]));
             Assert.Equal(Served("s26"), File.ReadAllBytes(names[2]));
@@ -128,7 +127,7 @@ namespace GMusicBox.Tests
             frmDownloader fd = Run(events, Task("s04", "慢慢走.mp3"), Task("s24", "Morning Bell.mp3"));
             Pump(() => events.Count == 3);
 
-            Assert.Equal(new[] { "failed", fd.dt[1].FileName + " after 1", "completed" }, events);
+            Assert.Equal(new[] { "failed", fd.dt[1].FileName + " after 1 from 0", "completed" }, events);
             Assert.True(fd.dt.All(t => t.IsCompleted && !t.IsDownloading));
 
             Assert.Equal("错误", Grid(fd).Rows[0].Cells[5].Value);
@@ -139,16 +138,30 @@ namespace GMusicBox.Tests
             fd.Dispose();
         }
 
-        [Fact]
-        public void APausedDownloadResumesToTheSameBytes()
+        /// <summary>
+        /// Runs the body against a music service sending 40000 bytes a second.
+        /// </summary>
+        static void Slowly(Action body)
         {
             MusicService slow = new MusicService(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "catalog.xml"));
-            List<string> log = new List<string>();
-            slow.Log = l => { lock (log) log.Add(l); };
             slow.Start(0, 40000);
             IWebProxy saved = WebRequest.DefaultWebProxy;
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", slow.Port);
             try
+            {
+                body();
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = saved;
+                slow.Stop();
+            }
+        }
+
+        [Fact]
+        public void APausedDownloadResumesToTheSameBytes()
+        {
+            Slowly(() =>
             {
                 ConcurrentQueue<string> events = new ConcurrentQueue<string>();
                 frmDownloader fd = Run(events, Task("s26", "Postcard.mp3"));
@@ -164,8 +177,9 @@ namespace GMusicBox.Tests
                 startPause.PerformClick();
                 Assert.False(fd.dwr.IsDownloadStarted);
                 Assert.True(File.Exists(fd.dt[0].FileName + ".cfg"));
+                System.Threading.Thread.Sleep(300);
                 long size = new FileInfo(fd.dt[0].FileName).Length;
-                System.Threading.Thread.Sleep(500);
+                System.Threading.Thread.Sleep(300);
                 Application.DoEvents();
                 Assert.Equal(size, new FileInfo(fd.dt[0].FileName).Length);
                 Assert.False(fd.dt[0].IsCompleted);
@@ -173,16 +187,35 @@ namespace GMusicBox.Tests
                 startPause.PerformClick();
                 Pump(() => events.Contains("completed"));
                 Assert.True(fd.dt[0].IsCompleted);
-                // Resumed with a Range request, not fetched again from the start.
-                lock (log) Assert.Equal(new[] { "200", "206" }, log.Where(l => l.Contains("file?id=s26")).Select(l => l.Substring(l.Length - 3)));
+                // Resumed where it stopped (a Range request), not fetched again from the start.
+                Assert.Equal(new[] { " from 0", " from " + size }, events.Where(e => e != "completed").Select(e => e.Substring(e.IndexOf(" from"))));
                 Assert.Equal(Served("s26"), File.ReadAllBytes(fd.dt[0].FileName));
                 fd.Dispose();
-            }
-            finally
+            });
+        }
+
+        [Fact]
+        public void RestartingTheActiveDownloadFetchesItAgainAndDeletingItStartsTheNext()
+        {
+            Slowly(() =>
             {
-                WebRequest.DefaultWebProxy = saved;
-                slow.Stop();
-            }
+                ConcurrentQueue<string> events = new ConcurrentQueue<string>();
+                frmDownloader fd = Run(events, Task("s26", "Postcard.mp3"), Task("s24", "Morning Bell.mp3"));
+                Grid(fd).Rows[0].Selected = true;
+                Pump(() => fd.dwr.DownloadedSize > 20000);
+                fd.Controls.OfType<GButton>().Single(b => b.Text == "重新下载").PerformClick();
+                Pump(() => events.Count == 2);
+                Assert.Equal(new[] { fd.dt[0].FileName + " after 0 from 0" }, events.Distinct());
+
+                fd.Controls.OfType<GButton>().Single(b => b.Text == "删除").PerformClick();
+                Pump(() => events.Contains("completed"));
+                Assert.Equal(new[] { "Morning Bell.mp3" }, fd.dt.Select(t => Path.GetFileName(t.FileName)));
+                Assert.Equal(Served("s24"), File.ReadAllBytes(fd.dt[0].FileName));
+                fd.Dispose();
+                frmDownloader again = new frmDownloader();
+                Assert.Single(again.dt);
+                again.Dispose();
+            });
         }
     }
 }
