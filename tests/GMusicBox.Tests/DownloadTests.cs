@@ -31,22 +31,12 @@ namespace GMusicBox.Tests
                 warm = true;
                 ConcurrentQueue<string> events = new ConcurrentQueue<string>();
                 frmDownloader fd = Run(events, Task("s24", "warm.lrc", true));
-                Pump(() => events.Contains("completed"));
+                TestEnv.Pump(() => events.Contains("completed"));
                 fd.Dispose();
             }
             File.Delete(TestEnv.Init() + @"\Config\Downloads.xml");
         }
 
-        static void Pump(Func<bool> done, int ms = 20000)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < ms)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            Assert.True(done(), "timed out");
-        }
 
         static byte[] Served(string id)
         {
@@ -93,7 +83,7 @@ namespace GMusicBox.Tests
         {
             ConcurrentQueue<string> events = new ConcurrentQueue<string>();
             frmDownloader fd = Run(events, Task("s24", "Morning Bell.mp3"), Task("s24", "Morning Bell.lrc", true), Task("s26", "Postcard.mp3"));
-            Pump(() => events.Count(e => e == "completed") == 3);
+            TestEnv.Pump(() => events.Count(e => e == "completed") == 3);
 
             // One at a time: each starts after the ones before it have completed.
             string[] names = fd.dt.Select(t => t.FileName).ToArray();
@@ -125,7 +115,7 @@ namespace GMusicBox.Tests
             // s04 may not be downloaded: its address is null.
             ConcurrentQueue<string> events = new ConcurrentQueue<string>();
             frmDownloader fd = Run(events, Task("s04", "慢慢走.mp3"), Task("s24", "Morning Bell.mp3"));
-            Pump(() => events.Count == 3);
+            TestEnv.Pump(() => events.Count == 3);
 
             Assert.Equal(new[] { "failed", fd.dt[1].FileName + " after 1 from 0", "completed" }, events);
             Assert.True(fd.dt.All(t => t.IsCompleted && !t.IsDownloading));
@@ -168,7 +158,7 @@ namespace GMusicBox.Tests
                 Button startPause = fd.Controls.OfType<GButton>().Single(b => b.Text == "开始/暂停");
                 Grid(fd).Rows[0].Selected = true;
                 // Speed and time left shown each second (some 39 KB/s and a few seconds).
-                Pump(() => (string)Grid(fd).Rows[0].Cells[4].Value != "0 KB/s");
+                TestEnv.Pump(() => (string)Grid(fd).Rows[0].Cells[4].Value != "0 KB/s");
                 Assert.Matches("^[1-9][0-9]* KB/s$", (string)Grid(fd).Rows[0].Cells[4].Value);
                 Assert.Matches("^00:00:[0-5][0-9]$", (string)Grid(fd).Rows[0].Cells[5].Value);
                 Color c = BarEnd(fd, 0);
@@ -185,7 +175,7 @@ namespace GMusicBox.Tests
                 Assert.False(fd.dt[0].IsCompleted);
 
                 startPause.PerformClick();
-                Pump(() => events.Contains("completed"));
+                TestEnv.Pump(() => events.Contains("completed"));
                 Assert.True(fd.dt[0].IsCompleted);
                 // Resumed where it stopped (a Range request), not fetched again from the start.
                 Assert.Equal(new[] { " from 0", " from " + size }, events.Where(e => e != "completed").Select(e => e.Substring(e.IndexOf(" from"))));
@@ -202,13 +192,13 @@ namespace GMusicBox.Tests
                 ConcurrentQueue<string> events = new ConcurrentQueue<string>();
                 frmDownloader fd = Run(events, Task("s26", "Postcard.mp3"), Task("s24", "Morning Bell.mp3"));
                 Grid(fd).Rows[0].Selected = true;
-                Pump(() => fd.dwr.DownloadedSize > 20000);
+                TestEnv.Pump(() => fd.dwr.DownloadedSize > 20000);
                 fd.Controls.OfType<GButton>().Single(b => b.Text == "重新下载").PerformClick();
-                Pump(() => events.Count == 2);
+                TestEnv.Pump(() => events.Count == 2);
                 Assert.Equal(new[] { fd.dt[0].FileName + " after 0 from 0" }, events.Distinct());
 
                 fd.Controls.OfType<GButton>().Single(b => b.Text == "删除").PerformClick();
-                Pump(() => events.Contains("completed"));
+                TestEnv.Pump(() => events.Contains("completed"));
                 Assert.Equal(new[] { "Morning Bell.mp3" }, fd.dt.Select(t => Path.GetFileName(t.FileName)));
                 Assert.Equal(Served("s24"), File.ReadAllBytes(fd.dt[0].FileName));
                 fd.Dispose();
