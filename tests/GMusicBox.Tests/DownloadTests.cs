@@ -128,30 +128,10 @@ namespace GMusicBox.Tests
             fd.Dispose();
         }
 
-        /// <summary>
-        /// Runs the body against a music service sending 40000 bytes a second.
-        /// </summary>
-        static void Slowly(Action body)
-        {
-            MusicService slow = new MusicService(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "catalog.xml"));
-            slow.Start(0, 40000);
-            IWebProxy saved = WebRequest.DefaultWebProxy;
-            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", slow.Port);
-            try
-            {
-                body();
-            }
-            finally
-            {
-                WebRequest.DefaultWebProxy = saved;
-                slow.Stop();
-            }
-        }
-
         [Fact]
         public void APausedDownloadResumesToTheSameBytes()
         {
-            Slowly(() =>
+            MusicServiceFixture.Slowly(40000, slow =>
             {
                 ConcurrentQueue<string> events = new ConcurrentQueue<string>();
                 frmDownloader fd = Run(events, Task("s26", "Postcard.mp3"));
@@ -187,7 +167,7 @@ namespace GMusicBox.Tests
         [Fact]
         public void RestartingTheActiveDownloadFetchesItAgainAndDeletingItStartsTheNext()
         {
-            Slowly(() =>
+            MusicServiceFixture.Slowly(40000, slow =>
             {
                 ConcurrentQueue<string> events = new ConcurrentQueue<string>();
                 frmDownloader fd = Run(events, Task("s26", "Postcard.mp3"), Task("s24", "Morning Bell.mp3"));

@@ -1,12 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using GMusicBox.Core;
 using GMusicBox.Core.Setting;
-using MusicServer;
 using Xunit;
 
 namespace GMusicBox.Tests
@@ -76,11 +74,7 @@ namespace GMusicBox.Tests
         public void ASongDownloadThatBreaksResetsThePlayer()
         {
             frmMain fm = TestEnv.StartMain();
-            IWebProxy fast = WebRequest.DefaultWebProxy;
-            MusicService slow = new MusicService(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "catalog.xml"));
-            slow.Start(0, 20000);
-            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", slow.Port);
-            try
+            MusicServiceFixture.Slowly(20000, slow =>
             {
                 fm.SetPlaying(1, 0, 0);
                 TestEnv.Pump(() => TestEnv.Field<Downloader>(fm, "mder").DownloadedSize > 0);
@@ -88,11 +82,7 @@ namespace GMusicBox.Tests
                 TestEnv.Pump(() => TestEnv.Field<Label>(fm, "label4").Text == "歌曲连接失败");
                 Assert.Equal(-1, fm.playing[2]);
                 Assert.Equal("谷歌音乐盒", fm.Text);
-            }
-            finally
-            {
-                WebRequest.DefaultWebProxy = fast;
-            }
+            });
             TestEnv.ExitMain(fm);
         }
 

@@ -29,6 +29,27 @@ namespace GMusicBox.Tests
             WebRequest.DefaultWebProxy = saved;
             Service.Stop();
         }
+
+        /// <summary>
+        /// Runs the body with another music service stand-in, sending rate bytes a second, as the
+        /// proxy.
+        /// </summary>
+        public static void Slowly(int rate, Action<MusicService> body)
+        {
+            MusicService slow = new MusicService(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "catalog.xml"));
+            slow.Start(0, rate);
+            IWebProxy saved = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", slow.Port);
+            try
+            {
+                body(slow);
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = saved;
+                slow.Stop();
+            }
+        }
     }
 
     public class MusicServiceTests : IClassFixture<MusicServiceFixture>
