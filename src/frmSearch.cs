@@ -325,7 +325,7 @@ namespace GMusicBox
             int selIndex = -1;
             int selList = fm.selected[1];
             int cnt = 0;
-            if (fm.selected[0] == 0) selList = 0;
+            if (fm.selected[0] != 0) selList = 0;
             for (int j = 0; j < Musics.Rows.Count; j++)
             {
                 if (Musics.Rows[j].Cells[0].Value != null && (bool)Musics.Rows[j].Cells[0].Value)

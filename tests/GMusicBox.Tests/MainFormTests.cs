@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using GMusicBox.Core;
 using GMusicBox.Core.Setting;
+using Microsoft.VisualBasic;
 using Xunit;
 
 namespace GMusicBox.Tests
@@ -86,14 +87,32 @@ namespace GMusicBox.Tests
             TestEnv.ExitMain(fm);
         }
 
+        /// <summary>
+        /// Once the whole file of the playing topic song is loaded, seeks to just before its end.
+        /// </summary>
+        static void NearTheEnd(frmMain fm)
+        {
+            TestEnv.Pump(() => fm.be.PlayState == BassPlayState.Playing && fm.be.Duration.TotalSeconds >= fm.songs[2][2][fm.playing[2]].Duration);
+            fm.be.Position = fm.be.Duration - TimeSpan.FromSeconds(0.3);
+        }
+
         [Fact]
         public void PlayerControlsAndHotkeysActOnTheEngine()
         {
             frmMain fm = TestEnv.StartMain();
             PlayTopicSong(fm, 2, 1);
+            // A click halfway along the progress bar seeks to the middle of the 31 s song; the menu
+            // moves 5 s on and back.
+            TestEnv.Pump(() => TestEnv.Field<Downloader>(fm, "mder").IsDownloadCompleted);
+            TestEnv.Call(fm, "panProgress_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, (TestEnv.Field<Control>(fm, "panProgress").Width - 2) / 2, 2, 0));
+            Assert.InRange(fm.be.Position.TotalSeconds, 15, 16);
+            TestEnv.Call(fm, "mnuFF5_Click");
+            Assert.InRange(fm.be.Position.TotalSeconds, 20, 21);
+            TestEnv.Call(fm, "mnuFR5_Click");
+            Assert.InRange(fm.be.Position.TotalSeconds, 15, 16);
+
             TestEnv.Call(fm, "btnPlayPause_Click");
             Assert.Equal(BassPlayState.Paused, fm.be.PlayState);
-
             // A hotkey arrives as WM_HOTKEY with the id it was registered under.
             int[] hotkeys = TestEnv.Field<int[]>(fm, "hotkeys");
             object[] msg = { Message.Create(fm.Handle, 0x0312, (IntPtr)hotkeys[1], IntPtr.Zero) };
@@ -111,9 +130,40 @@ namespace GMusicBox.Tests
             Assert.Equal(0, fm.playing[2]);
             TestEnv.Call(fm, "btnPrevious_Click");
             Assert.Equal(2, fm.playing[2]);
+
+            // Single loop: at the end the same song starts again.
+            TestEnv.Call(fm, "btnaFor_Click");
+            NearTheEnd(fm);
+            TestEnv.Pump(() => fm.be.Position.TotalSeconds < 5 && fm.be.PlayState == BassPlayState.Playing);
+            Assert.Equal(2, fm.playing[2]);
+            // Random: at the end the song VBMath.Rnd picks starts; with this seed song 1, which
+            // neither list loop (song 0) nor single loop would play.
             TestEnv.Call(fm, "btnRandom_Click");
-            Assert.Equal(0, TestEnv.Field<int>(fm, "loopMode"));
+            VBMath.Rnd(-1);
+            VBMath.Randomize(2);
+            NearTheEnd(fm);
+            TestEnv.Pump(() => fm.playing[2] == 1 && fm.be.PlayState == BassPlayState.Playing);
             TestEnv.ExitMain(fm);
+        }
+
+        /// <summary>
+        /// Searches from the main box and runs the body on the search window once its rows are in.
+        /// </summary>
+        static void Search(frmMain fm, Action<frmSearch, DataGridView> body)
+        {
+            TestEnv.OnDialog<frmSearch>(fs =>
+            {
+                DataGridView grid = TestEnv.Field<DataGridView>(fs, "Musics");
+                TestEnv.Pump(() => grid.Rows.Count > 0);
+                body(fs, grid);
+                fs.Close();
+            });
+            TestEnv.Call(fm, "btnSearch_Click");
+        }
+
+        static string[] Ids(string listFile)
+        {
+            return Song.GetSongList(Settings.SettingSavePath + "\\Config\\PlayLists\\" + listFile).Select(s => s.Id).ToArray();
         }
 
         [Fact]
@@ -125,27 +175,44 @@ namespace GMusicBox.Tests
             TestEnv.Call(fm, "btnSearch_Click");
             Assert.Equal("无法进行搜索", refused);
 
+            // With a chart shown, the songs go into my first list.
+            TestEnv.Field<Expander>(fm, "expChart").Expanded = true;
+            fm.lvwCharts.Items[2].Selected = true;
             fm.txtSearch.Text = "love";
             int rows = 0, pages = 0;
-            TestEnv.OnDialog<frmSearch>(fs =>
+            string[] found = null;
+            Search(fm, (fs, grid) =>
             {
-                DataGridView grid = TestEnv.Field<DataGridView>(fs, "Musics");
-                TestEnv.Pump(() => grid.Rows.Count > 0);
                 rows = grid.Rows.Count;
                 pages = TestEnv.Field<Panel>(fs, "panel1").Controls.Cast<Control>().Count(c => c.Tag != null);
+                found = grid.Rows.Cast<DataGridViewRow>().Select(r => ((Song)r.Tag).Id).ToArray();
                 grid.Rows[0].Cells[0].Value = true;
                 grid.Rows[3].Cells[0].Value = true;
-                fs.GetType().GetMethod("btnTryListen_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fs, new object[] { null, EventArgs.Empty });
-                fs.Close();
+                TestEnv.Call(fs, "btnTryListen_Click");
+                // The add column, then the download column of other rows.
+                TestEnv.Call(fs, "Musics_CellMouseDown", null, new DataGridViewCellMouseEventArgs(5, 1, 2, 2, new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0)));
+                TestEnv.OnDialog<frmHowToDownload>(d => d.btnOK.PerformClick());
+                TestEnv.Call(fs, "Musics_CellMouseDown", null, new DataGridViewCellMouseEventArgs(6, 2, 2, 2, new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0)));
             });
-            TestEnv.Call(fm, "btnSearch_Click");
             Assert.Equal(20, rows);
             Assert.Equal(2, pages);
-            Assert.Equal(2, fm.songs[0][0].Songs.Count);
-            Assert.Equal(2, TestEnv.Field<ListView>(fm, "lvwMusics").Items.Count);
-            // The list is saved, and the first song added plays.
-            Assert.Equal(2, Song.GetSongList(Settings.SettingSavePath + "\\Config\\PlayLists\\list0.xml").Length);
+            Assert.Equal(new[] { found[0], found[3], found[1] }, Ids("list0.xml"));
             Assert.Equal(new[] { 0, 0, 0 }, fm.playing);
+            TestEnv.Pump(() => fm.be.PlayState == BassPlayState.Playing);
+            Assert.Equal(found[2], fm.fder.dt.Single().Song.Id);
+
+            // With my second list shown, they go into that list, and the first of them plays.
+            TestEnv.Call(fm, "lnkAddList_Click");
+            Search(fm, (fs, grid) =>
+            {
+                grid.Rows[5].Cells[0].Value = true;
+                TestEnv.Call(fs, "btnTryListen_Click");
+            });
+            Assert.Equal(new[] { found[5] }, Ids("list1.xml"));
+            Assert.Equal(3, Ids("list0.xml").Length);
+            Assert.Single(TestEnv.Field<ListView>(fm, "lvwMusics").Items);
+            Assert.Equal(new[] { 0, 1, 0 }, fm.playing);
+            TestEnv.Pump(() => fm.be.PlayState == BassPlayState.Playing);
             TestEnv.ExitMain(fm);
         }
 

@@ -66,9 +66,29 @@ namespace GMusicBox.Tests
         /// <summary>
         /// Runs one of a window's private event handlers.
         /// </summary>
-        public static object Call(object o, string handler, object sender = null)
+        public static object Call(object o, string handler, object sender = null, EventArgs e = null)
         {
-            return o.GetType().GetMethod(handler, Any).Invoke(o, new object[] { sender, EventArgs.Empty });
+            return o.GetType().GetMethod(handler, Any).Invoke(o, new object[] { sender, e ?? EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Puts the opener stand-in (stubs/desktop/xdg-open) first on PATH with a new empty log;
+        /// returns the lines logged so far, once there are as many as expected.
+        /// </summary>
+        public static Func<int, string[]> Opener()
+        {
+            string src = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(src, "stubs", "desktop"))) src = Path.GetDirectoryName(src);
+            string log = Path.Combine(Init(), "opened-" + Guid.NewGuid().ToString("N") + ".log");
+            string path = Environment.GetEnvironmentVariable("PATH");
+            if (!path.StartsWith(Path.Combine(src, "stubs", "desktop") + ":"))
+                Environment.SetEnvironmentVariable("PATH", Path.Combine(src, "stubs", "desktop") + ":" + path);
+            Environment.SetEnvironmentVariable("XDG_OPEN_LOG", log);
+            return n =>
+            {
+                Pump(() => File.Exists(log) && File.ReadAllLines(log).Length >= n, 5000);
+                return File.ReadAllLines(log);
+            };
         }
 
         public static T Field<T>(object o, string name)
