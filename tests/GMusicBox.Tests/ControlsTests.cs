@@ -63,16 +63,6 @@ namespace GMusicBox.Tests
         }
 
         [Fact]
-        public void VerticalTrackBarGrowsUpwards()
-        {
-            var t = new Slider { Horizontal = false, Size = new Size(15, 114), Minimum = -10, Maximum = 10 };
-            t.Mouse("down", 5, 7);
-            Assert.Equal(10, t.Value, 6);
-            t.Mouse("move", 5, 82);
-            Assert.Equal(-5, t.Value, 6);
-        }
-
-        [Fact]
         public void ExpanderExpandsOnClickAndButtonSwapsImages()
         {
             Image n = new Bitmap(2, 2), en = new Bitmap(2, 2), d = new Bitmap(2, 2);

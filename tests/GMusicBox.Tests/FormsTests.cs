@@ -92,6 +92,9 @@ namespace GMusicBox.Tests
             Assert.False(fm.IsDisposed || fm.Visible);
             StandardSetting.Update();
             Assert.Equal(1, StandardSetting.CloseEvent);
+            // The tray menu's 显示主窗口 brings it back.
+            TestEnv.Field<MenuItem>(fm, "mnuMainVisible").PerformClick();
+            Assert.True(fm.Visible);
             TestEnv.ExitMain(fm);
         }
 

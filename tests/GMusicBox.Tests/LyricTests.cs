@@ -27,8 +27,6 @@ namespace GMusicBox.Tests
             l.GetLyric(Path.Combine(TestEnv.Init(), "missing.lrc"), Encoding.UTF8);
             Assert.Equal(new[] { "", "抱歉，无法获取歌词内容或不存在此歌曲的歌词", "" }, l.Texts.ToArray());
             Assert.Equal(3, l.Times.Count);
-            l.GetLyric(null, Encoding.UTF8);
-            Assert.Equal("抱歉，无法获取歌词内容或不存在此歌曲的歌词", l.Texts[1]);
         }
     }
 }

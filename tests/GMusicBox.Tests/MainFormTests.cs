@@ -41,7 +41,7 @@ namespace GMusicBox.Tests
             TestEnv.Call(fm, "btnaFor_Click");
             TestEnv.Call(fm, "lnkAddList_Click");
             // The new name is left as it was (a cancelled edit); the list is saved anyway.
-            fm.GetType().GetMethod("lvwLists_AfterLabelEdit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fm, new object[] { null, new LabelEditEventArgs(1) });
+            TestEnv.Call(fm, "lvwLists_AfterLabelEdit", null, new LabelEditEventArgs(1));
             TestEnv.ExitMain(fm);
 
             MainSetting.Update();
@@ -140,7 +140,7 @@ namespace GMusicBox.Tests
             // neither list loop (song 0) nor single loop would play.
             TestEnv.Call(fm, "btnRandom_Click");
             VBMath.Rnd(-1);
-            VBMath.Randomize(2);
+            VBMath.Randomize(13);
             NearTheEnd(fm);
             TestEnv.Pump(() => fm.playing[2] == 1 && fm.be.PlayState == BassPlayState.Playing);
             TestEnv.ExitMain(fm);
@@ -223,7 +223,7 @@ namespace GMusicBox.Tests
             string lists = Settings.SettingSavePath + "\\Config\\PlayLists\\list";
             TestEnv.Call(fm, "lnkAddList_Click");
             TestEnv.Call(fm, "lnkAddList_Click");
-            fm.GetType().GetMethod("lvwLists_AfterLabelEdit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fm, new object[] { null, new LabelEditEventArgs(2, "Rock") });
+            TestEnv.Call(fm, "lvwLists_AfterLabelEdit", null, new LabelEditEventArgs(2, "Rock"));
             Assert.Equal("Rock", Song.GetSongListName(lists + "2.xml"));
 
             fm.songs[0][0].Songs.Add(fm.songs[2][2][0]);
@@ -256,6 +256,7 @@ namespace GMusicBox.Tests
         [Fact]
         public void ASongDownloadedFromTheListLandsInTheDownloadManagerAndOnDisk()
         {
+            Func<int, string[]> opened = TestEnv.Opener();
             frmMain fm = TestEnv.StartMain();
             TestEnv.Field<Expander>(fm, "expTopiclistingdir").Expanded = true;
             fm.lvwTopiclistings.Items[2].Selected = true;
@@ -268,6 +269,108 @@ namespace GMusicBox.Tests
             TestEnv.Pump(() => t.IsCompleted);
             Assert.Equal(folder + "小夜曲 - Blue Harbor、Lovebird Orchestra.mp3", t.FileName);
             Assert.Equal(31, new NLayer.MpegFile(t.FileName.Replace('\\', '/')).Duration.TotalSeconds, 1);
+            // 打开 and 打开文件夹 hand the file and its folder to the desktop's opener.
+            TestEnv.Field<DataGridView>(fm.fder, "dgw").Rows[0].Selected = true;
+            TestEnv.Call(fm.fder, "menuItem2_Click");
+            Assert.Equal(t.FileName.Replace('\\', '/'), opened(1)[0]);
+            TestEnv.Call(fm.fder, "menuItem3_Click");
+            Assert.Equal(Path.GetDirectoryName(t.FileName.Replace('\\', '/')), opened(2)[1]);
+            TestEnv.ExitMain(fm);
+        }
+
+        [Fact]
+        public void MyListsAreExportedAndImportedAndTheirSongsEdited()
+        {
+            frmMain fm = TestEnv.StartMain();
+            ListView musics = TestEnv.Field<ListView>(fm, "lvwMusics");
+            fm.songs[0][0].Songs.AddRange(fm.songs[2][2].Songs);
+            // The new list's name is left as it is when the song list gets the focus.
+            TestEnv.Call(fm, "lnkAddList_Click");
+            musics.Focus();
+            fm.lvwLists.Items[0].Selected = true;
+            // s24 s25 s26: the last moved up, the first deleted, then the first left added to list 1.
+            musics.Items[2].Selected = true;
+            TestEnv.Call(fm, "mnuMoveUp_Click");
+            Assert.Equal(new[] { "s24", "s26", "s25" }, Ids("list0.xml"));
+            musics.SelectedItems.Clear();
+            musics.Items[0].Selected = true;
+            TestEnv.Call(fm, "mnuMusicDelete_Click");
+            Assert.Equal(new[] { "s26", "s25" }, Ids("list0.xml"));
+            musics.Items[0].Selected = true;
+            TestEnv.Call(fm, "mnuMusic_Popup");
+            TestEnv.Field<MenuItem>(fm, "mnuMusicAddTo").MenuItems[1].PerformClick();
+            Assert.Equal(new[] { "s26" }, Ids("list1.xml"));
+
+            // The file dialogs answered as a user does: the file name typed, then Save or Open.
+            string file = Path.Combine(Settings.SettingSavePath, "导出.xml");
+            Action<string> answer = button => TestEnv.OnDialog<Form>(f =>
+            {
+                f.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = file;
+                f.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+            });
+            answer("Save");
+            TestEnv.Call(fm, "mnuListOutput_Click");
+            Assert.Equal(new[] { "s26", "s25" }, Song.GetSongList(file).Select(s => s.Id));
+            answer("Open");
+            TestEnv.Call(fm, "mnuListInput_Click");
+            Assert.Equal(new[] { "默认列表", "新列表", "默认列表" }, fm.lvwLists.Items.Cast<ListViewItem>().Select(i => i.Text));
+            Assert.Equal(new[] { "s26", "s25" }, Ids("list2.xml"));
+            TestEnv.ExitMain(fm);
+        }
+
+        [Fact]
+        public void AChartPlaysASongAndTheMenusOpenTheirAddressesAndTheAboutBox()
+        {
+            Func<int, string[]> opened = TestEnv.Opener();
+            frmMain fm = TestEnv.StartMain();
+            ListView musics = TestEnv.Field<ListView>(fm, "lvwMusics");
+            TestEnv.Field<Expander>(fm, "expChart").Expanded = true;
+            fm.lvwCharts.Items[2].Selected = true;
+            Assert.Equal(fm.songs[1][2].Songs.Select(s => s.Name), musics.Items.Cast<ListViewItem>().Select(i => i.Text));
+            musics.Items[7].Selected = true;
+            TestEnv.Call(fm, "lvwMusics_DoubleClick");
+            TestEnv.Pump(() => fm.be.PlayState == BassPlayState.Playing);
+            Assert.Equal(new[] { 1, 2, 7 }, fm.playing);
+            Assert.Equal("小夜曲 - 谷歌音乐盒 ", fm.Text);
+
+            // 彩铃 of the first song, which has a ringtone, 帮助 and 意见反馈.
+            musics.SelectedItems.Clear();
+            musics.Items[0].Selected = true;
+            TestEnv.Call(fm, "mnuMusicRing_Click");
+            Assert.Equal("http://ringtone.example.cn/s01.mp3", opened(1)[0]);
+            TestEnv.Call(fm, "mnuHelp_Click");
+            Assert.Equal("http://musicplayer.example/features.html", opened(2)[1]);
+            TestEnv.Call(fm, "mnuFeedback_Click");
+            Assert.Equal("http://musicplayer.example/feedback.html", opened(3)[2]);
+
+            TestEnv.Call(fm, "mnuAbout_Click");
+            frmAbout fa = Application.OpenForms.OfType<frmAbout>().Single();
+            Assert.Equal("版本 " + res.Version, fa.lblVersion.Text);
+            fa.Dispose();
+            TestEnv.ExitMain(fm);
+        }
+
+        [Fact]
+        public void TheDesktopLyricIsHiddenLockedAndRecolouredFromTheMenus()
+        {
+            frmMain fm = TestEnv.StartMain();
+            frmDesktopLyric fdl = fm.lyricShow1.fdl;
+            Assert.True(fdl.Visible);
+            TestEnv.Call(fm, "mnuShowOrHideDesktopLyric_Click");
+            Assert.False(fdl.Visible);
+            TestEnv.Call(fm, "mnuShowOrHideDesktopLyric_Click");
+            Assert.True(fdl.Visible);
+
+            // Locked, it lets the mouse through.
+            TestEnv.Call(fm, "mnuLockDesktopLyric_Click");
+            CreateParams cp = (CreateParams)typeof(Control).GetProperty("CreateParams", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fdl);
+            Assert.Equal(0x20, cp.ExStyle & 0x20);
+
+            // 深秋物语, then 80 % opacity.
+            TestEnv.Call(fm, "mnuDefaultSkin2_Click");
+            Assert.Equal(fm.lyricShow1.defaults[1].Take(2), new[] { LyricShowSetting.DTextColor, LyricShowSetting.DTextColor1 });
+            TestEnv.Call(fm, "QuickSetDLTransparent", TestEnv.Field<MenuItem>(fm, "menuItem7"));
+            Assert.Equal(0.8, LyricShowSetting.DOpacity);
             TestEnv.ExitMain(fm);
         }
     }

@@ -7,18 +7,20 @@ namespace GMusicBox.Tests
     public class SongXmlTests
     {
         [Fact]
-        public void SongListWrittenWithToXmlReadsBack()
+        public void SavedListLoadsBackWithItsNameAndSongs()
         {
-            string dir = TestEnv.Init();
-            Song a = Song.Create("s1", "Rock & <Roll>", new Artists(new[] { new Artist("a1", "甲"), new Artist("a2", "O'Neil") }),
-                new Album("al1", "专辑 \"一\""), 215.5, true, true, "http://ring.example/1");
-            Song b = Song.Create("s2", "第二首", new Artists(), new Album("al2", "B"), 30, false, false, null);
-            string path = Path.Combine(dir, "songs.xml");
-            File.WriteAllText(path, "<results><songList>\r\n" + a.ToXML(2) + b.ToXML(2) + "</songList></results>");
+            MusicList ml = new MusicList("", "我的 <列表> & 1");
+            ml.Songs.Add(Song.Create("s1", "Rock & <Roll>", new Artists(new[] { new Artist("a1", "甲"), new Artist("a2", "O'Neil") }),
+                new Album("al1", "专辑 \"一\""), 215.5, true, true, "http://ring.example/1"));
+            ml.Songs.Add(Song.Create("s2", "第二首", new Artists(), new Album("al2", "B"), 30, false, false, null));
+            string path = Path.Combine(TestEnv.Init(), "list.xml");
+            ml.Save(path);
 
-            Song[] s = Song.GetSongList(path);
+            MusicList back = new MusicList();
+            back.Load(path);
+            Song[] s = back.Songs.ToArray();
+            Assert.Equal("我的 <列表> & 1", back.Name);
             Assert.Equal(2, s.Length);
-            Assert.Equal("Rock & <Roll>", s[0].Name);
             Assert.Equal("甲、O'Neil - Rock & <Roll>", s[0].ToString());
             Assert.Equal("a2", s[0].Artist.Items[1].Id);
             Assert.Equal("专辑 \"一\"", s[0].Album.Name);
