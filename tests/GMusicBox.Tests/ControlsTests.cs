@@ -89,8 +89,7 @@ namespace GMusicBox.Tests
         [Fact]
         public void EveryResourceTheCodeAsksForLoadsWithItsType()
         {
-            string src = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(src, "src", "frmMain.cs"))) src = Path.GetDirectoryName(src);
+            string src = TestEnv.Root();
             Assembly asm = typeof(res).Assembly;
             foreach (string file in new[] { "frmMain.cs", "frmSearch.Designer.cs", "frmDownloader.cs" })
             {

@@ -72,17 +72,25 @@ namespace GMusicBox.Tests
         }
 
         /// <summary>
+        /// The checkout's top folder, above the test's build output.
+        /// </summary>
+        public static string Root()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "src", "frmMain.cs"))) dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+
+        /// <summary>
         /// Puts the opener stand-in (stubs/desktop/xdg-open) first on PATH with a new empty log;
         /// returns the lines logged so far, once there are as many as expected.
         /// </summary>
         public static Func<int, string[]> Opener()
         {
-            string src = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(src, "stubs", "desktop"))) src = Path.GetDirectoryName(src);
-            string log = Path.Combine(Init(), "opened-" + Guid.NewGuid().ToString("N") + ".log");
+            string desktop = Path.Combine(Root(), "stubs", "desktop");
+            string log = Path.Combine(Path.GetTempPath(), "gmb-opened-" + Guid.NewGuid().ToString("N") + ".log");
             string path = Environment.GetEnvironmentVariable("PATH");
-            if (!path.StartsWith(Path.Combine(src, "stubs", "desktop") + ":"))
-                Environment.SetEnvironmentVariable("PATH", Path.Combine(src, "stubs", "desktop") + ":" + path);
+            if (!path.StartsWith(desktop + ":")) Environment.SetEnvironmentVariable("PATH", desktop + ":" + path);
             Environment.SetEnvironmentVariable("XDG_OPEN_LOG", log);
             return n =>
             {
