@@ -124,12 +124,19 @@ namespace GMusicBox.Tests
             TestEnv.Call(fm, "btnMute_Click");
             Assert.False(fm.be.Mute);
 
+            // Each song is whole in the cache before the next is asked for: sooner, a stopped
+            // download of the same file can write beside the new one, and the player stops on
+            // 歌曲连接失败.
+            Action loaded = () => TestEnv.Pump(() => fm.be.PlayState == BassPlayState.Playing && TestEnv.Field<Downloader>(fm, "mder").IsDownloadCompleted);
             TestEnv.Call(fm, "btnNext_Click");
             Assert.Equal(2, fm.playing[2]);
+            loaded();
             TestEnv.Call(fm, "btnNext_Click");
             Assert.Equal(0, fm.playing[2]);
+            loaded();
             TestEnv.Call(fm, "btnPrevious_Click");
             Assert.Equal(2, fm.playing[2]);
+            loaded();
 
             // Single loop: at the end the same song starts again.
             TestEnv.Call(fm, "btnaFor_Click");
