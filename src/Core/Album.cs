@@ -131,7 +131,7 @@ namespace GMusicBox.Core
 				this.Song = GMusicBox.Core.Song.GetSongList(xml, "results/playlist/songList/song");
 
 			} catch {
-
+				throw;
 			}
 
 		}

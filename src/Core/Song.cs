@@ -75,9 +75,9 @@ namespace GMusicBox.Core
         /// <returns>歌曲实例</returns>
         public static Song Create(string id)
         {
-            // Artist and album are passed as null and replace the empty ones the constructor made.
+            // Artist and album start empty, so ToString and ToXML work on the bare song.
             // Both download and lyrics flags default to true.
-            return Song.Create(id, "", null, null, 0, true, true, "");
+            return Song.Create(id, "", new Artists(), new Album(), 0, true, true, "");
         }
 
         /// <summary>
@@ -155,10 +155,12 @@ namespace GMusicBox.Core
                 }
 
                 // The +9 skips the 9 characters of `<a href="`, so the cut starts at
-                // "/music/top100/url?q=..." and gets the host prefixed. Any miss or bad range
-                // throws and ends in the catch, which returns null.
+                // "/music/top100/url?q=..." and gets the host prefixed. A page without the link
+                // gives null; a bad range throws and ends in the catch, which returns null.
                 int pos = html.IndexOf("<a href=\"/music/top100/url?q=http://",
-                    StringComparison.CurrentCultureIgnoreCase) + 9;
+                    StringComparison.CurrentCultureIgnoreCase);
+                if (pos == -1) return null;
+                pos += 9;
                 int pos2 = html.IndexOf("\"><img src=\"", pos);
                 string downloadUrl = "http://www.google.cn" + html.Substring(pos, pos2 - pos);
                 downloadUrl = downloadUrl.Replace("%3A", ":").Replace("%2F", "/").Replace("&amp;", "&");
@@ -195,7 +197,7 @@ namespace GMusicBox.Core
                 throw new ArgumentException("搜索总数必须大于 0 且小于等于 800。", "searchCount");
 
             // output=xml makes the service answer in the XML that GetSongList parses.
-            return "http://www.google.cn/music/search?q=" + keyWord +
+            return "http://www.google.cn/music/search?q=" + Uri.EscapeDataString(keyWord) +
                 "&num=" + searchCount.ToString() + "&output=xml";
         }
 
@@ -298,7 +300,7 @@ namespace GMusicBox.Core
                 XmlDocument xd = new XmlDocument();
                 // The page index maps to a start offset at 20 results per page, e.g. page 2 gives
                 // start=40.
-                xd.Load("http://www.google.cn/music/search?q=" + keyWord +
+                xd.Load("http://www.google.cn/music/search?q=" + Uri.EscapeDataString(keyWord) +
                     "&start=" + (page * 20).ToString() + "&output=xml");
 
                 XmlNode myNode = xd.SelectSingleNode("results").SelectSingleNode("estimatedResultCount");

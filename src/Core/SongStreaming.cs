@@ -51,8 +51,8 @@ namespace GMusicBox.Core
             }
             catch
             {
-                // Like Album.GetAlbumData: a failed fetch leaves the addresses null, because the
-                // play worker must not throw.
+                // A failed fetch leaves the addresses null, because the play worker must not
+                // throw.
             }
         }
 

@@ -174,8 +174,11 @@ namespace MusicServer
                 body = "<a href=\"/music/top100/url?q=" + q + "\"><img src=\"/music/images/download.gif\" alt=\"下载\"></a>";
             }
             else body = "<p>抱歉，此歌曲暂不提供下载。</p>";
+            // The album cover below, as an image link of its own.
+            string album = Attr(s.Parent, "id");
             return "<html><head><meta charset=\"utf-8\"><title>" + System.Security.SecurityElement.Escape(title)
-                + "</title></head><body><p>" + System.Security.SecurityElement.Escape(title) + "</p>" + body + "</body></html>";
+                + "</title></head><body><p>" + System.Security.SecurityElement.Escape(title) + "</p>" + body
+                + "<a href=\"/music/album?id=" + album + "\"><img src=\"/music/image?id=m/" + album + "\"></a></body></html>";
         }
 
         /// <summary>

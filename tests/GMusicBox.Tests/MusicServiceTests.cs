@@ -80,6 +80,10 @@ namespace GMusicBox.Tests
             Assert.True(s[5].HasFullLyrics);
             Assert.False(s[4].CanBeDownloaded);
 
+            // The keyword is sent whole, '&' and all.
+            Assert.Equal(new[] { "s31" }, Ids(Song.Search("Paper & Ink", 0, out n)));
+            Assert.Equal(new[] { "s31" }, Ids(Song.GetSongList(Song.GetSearchURL("Paper & Ink"))));
+
             Assert.Empty(Song.Search("nosuchword", 0, out n));
             Assert.Equal(0, n);
         }
@@ -93,6 +97,8 @@ namespace GMusicBox.Tests
             Assert.Equal("林小雨", a.Artist.Name);
             Assert.Equal("m/al01", a.ThumbnailLink);
             Assert.Equal(new[] { "s01", "s02", "s03", "s04", "s05", "s06", "s07", "s08" }, Ids(a.Song));
+            // Without an id the failure reaches the caller.
+            Assert.Throws<ArgumentNullException>(() => new Album().GetAlbumData());
         }
 
         [Fact]

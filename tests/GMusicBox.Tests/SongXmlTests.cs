@@ -13,6 +13,8 @@ namespace GMusicBox.Tests
             ml.Songs.Add(Song.Create("s1", "Rock & <Roll>", new Artists(new[] { new Artist("a1", "甲"), new Artist("a2", "O'Neil") }),
                 new Album("al1", "专辑 \"一\""), 215.5, true, true, "http://ring.example/1"));
             ml.Songs.Add(Song.Create("s2", "第二首", new Artists(), new Album("al2", "B"), 30, false, false, null));
+            // Known by its id alone, as a saved download is.
+            ml.Songs.Add(Song.Create("s3"));
             string path = Path.Combine(TestEnv.Init(), "list.xml");
             ml.Save(path);
 
@@ -20,7 +22,7 @@ namespace GMusicBox.Tests
             back.Load(path);
             Song[] s = back.Songs.ToArray();
             Assert.Equal("我的 <列表> & 1", back.Name);
-            Assert.Equal(2, s.Length);
+            Assert.Equal(3, s.Length);
             Assert.Equal("甲、O'Neil - Rock & <Roll>", s[0].ToString());
             Assert.Equal("a2", s[0].Artist.Items[1].Id);
             Assert.Equal("专辑 \"一\"", s[0].Album.Name);
@@ -32,6 +34,8 @@ namespace GMusicBox.Tests
             Assert.Empty(s[1].Artist.Items);
             Assert.False(s[1].CanBeDownloaded);
             Assert.Equal("", s[1].RingtoneUrl);
+            Assert.Equal(" - ", s[2].ToString());
+            Assert.Equal("s3", s[2].Id);
         }
     }
 }
