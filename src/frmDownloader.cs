@@ -243,6 +243,11 @@ namespace GMusicBox
         private DataGridViewTextBoxColumn clnSpeed;
         private DataGridViewTextBoxColumn clnRemainTime;
         private long oldDownloadedSize = 0;
+        /// <summary>
+        /// Set from the start of a StartDownload thread until its task is marked as downloading,
+        /// so that no second one starts on the shared downloader meanwhile.
+        /// </summary>
+        private volatile bool connecting = false;
         public frmDownloader()
         {
             Control.CheckForIllegalCrossThreadCalls = false;
@@ -293,6 +298,8 @@ namespace GMusicBox
         }
         void dwr_DownloadCompleted(object sender, EventArgs e)
         {
+            // The downloader raises its events on its own thread; the grid is updated on the form's.
+            if (this.InvokeRequired) { this.Invoke(new EventHandler(dwr_DownloadCompleted), sender, e); return; }
             // Stops speed updates before the row is marked finished.
             timer1.Enabled = false;
 
@@ -322,6 +329,7 @@ namespace GMusicBox
         }
         void dwr_Connected(object sender, EventArgs e)
         {
+            if (this.InvokeRequired) { this.Invoke(new EventHandler(dwr_Connected), sender, e); return; }
             try
             {
                 // This can run before StartDownload marks the task as downloading. The index is
@@ -335,6 +343,7 @@ namespace GMusicBox
         }
         void dwr_ConnectFailed(object sender, EventArgs e)
         {
+            if (this.InvokeRequired) { this.Invoke(new EventHandler(dwr_ConnectFailed), sender, e); return; }
             int Index = GetDownloadingIndex();
             if (Index == -1) return;
 
@@ -371,11 +380,11 @@ namespace GMusicBox
             g.SmoothingMode = SmoothingMode.AntiAlias;
 
             if (percentage < 0)
-                g.FillRectangle(new LinearGradientBrush(new Rectangle(0, 0, ActualWidth, 14), Color.FromArgb(255, 0, 0), Color.FromArgb(202, 78, 52), LinearGradientMode.Vertical), new Rectangle(0, 0, ActualWidth, 14));
+                using (LinearGradientBrush b = new LinearGradientBrush(new Rectangle(0, 0, ActualWidth, 14), Color.FromArgb(255, 0, 0), Color.FromArgb(202, 78, 52), LinearGradientMode.Vertical)) g.FillRectangle(b, new Rectangle(0, 0, ActualWidth, 14));
             else if (percentage >= 1)
-                g.FillRectangle(new LinearGradientBrush(new Rectangle(0, 0, ActualWidth, 14), Color.FromArgb(156, 216, 154), Color.FromArgb(110, 180, 87), LinearGradientMode.Vertical), new Rectangle(0, 0, ActualWidth, 14));
+                using (LinearGradientBrush b = new LinearGradientBrush(new Rectangle(0, 0, ActualWidth, 14), Color.FromArgb(156, 216, 154), Color.FromArgb(110, 180, 87), LinearGradientMode.Vertical)) g.FillRectangle(b, new Rectangle(0, 0, ActualWidth, 14));
             else if (percentage != 0 && ActualWidth != 0)
-                g.FillRectangle(new LinearGradientBrush(new Rectangle(0, 0, ActualWidth, 14), Color.FromArgb(180, 210, 241), Color.FromArgb(102, 148, 227), LinearGradientMode.Vertical), new Rectangle(0, 0, ActualWidth, 14));
+                using (LinearGradientBrush b = new LinearGradientBrush(new Rectangle(0, 0, ActualWidth, 14), Color.FromArgb(180, 210, 241), Color.FromArgb(102, 148, 227), LinearGradientMode.Vertical)) g.FillRectangle(b, new Rectangle(0, 0, ActualWidth, 14));
 
             g.DrawPath(Pens.Black, Helper.CreateRoundedRectangle(new Rectangle(0, 0, img.Width - 1, 14), 3));
 
@@ -385,7 +394,7 @@ namespace GMusicBox
             string s = Math.Round(percentage * 100, 2) + "%";
 
             SizeF sz = g.MeasureString(s, this.Font);
-            g.DrawString(s, new Font("宋体", 9), Brushes.Black, new PointF(img.Width / 2 - (int)sz.Width / 2, img.Height / 2 - (int)sz.Height / 2));
+            using (Font f = new Font("宋体", 9)) g.DrawString(s, f, Brushes.Black, new PointF(img.Width / 2 - (int)sz.Width / 2, img.Height / 2 - (int)sz.Height / 2));
             g.Dispose();
 
             return img;
@@ -441,12 +450,13 @@ namespace GMusicBox
             // Reaching the end without a break means nothing is downloading. Only then is the
             // first incomplete task started, shown with the connecting icon until StartDownload
             // replaces it.
-            if (i == dt.Count && dt.Count != 0 && firstUndownloadIndex != -1)
+            if (i == dt.Count && dt.Count != 0 && firstUndownloadIndex != -1 && !connecting)
             {
                 oldDownloadedSize = 0;
 
                 SetState(firstUndownloadIndex, 2);
 
+                connecting = true;
                 Thread t = new Thread(StartDownload);
                 t.Start(firstUndownloadIndex);
             }
@@ -494,8 +504,11 @@ namespace GMusicBox
             // GetDownloadingIndex returns -1 for this task.
             dt[i].IsDownloading = true;
             dt[i].IsCompleted = false;
+            connecting = false;
 
-            SetState(i, 0);
+            // This runs on its own thread: the icon is set on the form's.
+            if (this.InvokeRequired) this.Invoke(new Action(() => SetState(i, 0)));
+            else SetState(i, 0);
 
             SetTimerEnable();
         }
@@ -551,7 +564,10 @@ namespace GMusicBox
 
             int remaintime = speed == 0 ? 0 : (int)((dwr.FileLenght - dwr.DownloadedSize) / speed);
 
+            // The bar it replaces is drawn no more.
+            Image old = (Image)dgw.Rows[index].Cells[3].Value;
             dgw.Rows[index].Cells[3].Value = PaintProgressBar((double)dwr.DownloadedSize / dwr.FileLenght, dgw.Columns[3].Width);
+            if (old != null) old.Dispose();
             dgw.Rows[index].Cells[4].Value = Helper.GetStringFromBytes(speed) + "/s";
             // The estimate is formatted as a time of day, so it wraps past 24 hours. A negative
             // estimate shows 未知 instead.
@@ -585,11 +601,12 @@ namespace GMusicBox
             if (dgw.SelectedRows.Count == 0) return;
             int a = GetDownloadingIndex();
 
-            if (a == -1)
+            if (a == -1 && !connecting)
             {
                 // Speed for the new download is measured from zero.
                 oldDownloadedSize = 0;
 
+                connecting = true;
                 Thread t = new Thread(StartDownload);
                 t.Start(dgw.SelectedRows[0].Index);
             }
@@ -622,15 +639,12 @@ namespace GMusicBox
             {
                 int index = dgw.SelectedRows[i].Index;
 
-                // The active task restarts from byte 0 up to the file length, once that length is
-                // known.
+                // The active task restarts from byte 0 to the end of the file, whether or not its
+                // length is known yet.
                 if (downloadingIndex == index)
                 {
-                    while (dwr.FileLenght == 0)
-                    {
-                    }
                     oldDownloadedSize = 0;
-                    dwr.Start(0, dwr.FileLenght);
+                    dwr.Start(0, 0);
                     SetState(downloadingIndex, 0);
                 }
                 else
@@ -647,12 +661,17 @@ namespace GMusicBox
                     }
 
                     dgw.Rows[index].Cells[3].Value = PaintProgressBar(0, dgw.Columns[3].Width);
+                    // Pending again, so that RefreshTask starts it once the active task is done.
+                    dt[index].IsCompleted = false;
+                    dgw.Rows[index].Cells[5].Value = "00:00:00";
+                    SetState(index, 1);
 
-                    // If another task is active, this one is not started here.
-                    if (downloadingIndex == -1)
+                    // If another task is active or starting, this one is not started here.
+                    if (downloadingIndex == -1 && !connecting)
                     {
                         oldDownloadedSize = 0;
 
+                        connecting = true;
                         Thread t = new Thread(StartDownload);
                         t.Start(index);
                     }
@@ -671,6 +690,9 @@ namespace GMusicBox
             // Indices are copied first because removing rows changes the selection being read.
             int[] indices = new int[dgw.SelectedRows.Count];
             for (int i = 0; i < dgw.SelectedRows.Count; i++) indices[i] = dgw.SelectedRows[i].Index;
+            // Removed from the last row up, so that each removal leaves the rows still to go where
+            // they were.
+            Array.Sort(indices, (x, y) => y - x);
 
             for (int i = 0; i < indices.Length; i++)
             {

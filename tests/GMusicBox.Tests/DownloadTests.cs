@@ -115,7 +115,21 @@ namespace GMusicBox.Tests
             // s04 may not be downloaded: its address is null.
             ConcurrentQueue<string> events = new ConcurrentQueue<string>();
             frmDownloader fd = Run(events, Task("s04", "慢慢走.mp3"), Task("s24", "Morning Bell.mp3"));
+            // Neither 开始/暂停 on the next row while the first connects, nor 重新下载 of the first
+            // once it is under way but its length is not known, starts a second transfer.
+            Grid(fd).Rows[1].Selected = true;
+            fd.Controls.OfType<GButton>().Single(b => b.Text == "开始/暂停").PerformClick();
+            bool restarted = false;
+            Grid(fd).CellValueChanged += (s, e) =>
+            {
+                if (!fd.dt[0].IsDownloading || restarted) return;
+                restarted = true;
+                Grid(fd).ClearSelection();
+                Grid(fd).Rows[0].Selected = true;
+                fd.Controls.OfType<GButton>().Single(b => b.Text == "重新下载").PerformClick();
+            };
             TestEnv.Pump(() => events.Count == 3);
+            Assert.True(restarted);
 
             Assert.Equal(new[] { "failed", fd.dt[1].FileName + " after 1 from 0", "completed" }, events);
             Assert.True(fd.dt.All(t => t.IsCompleted && !t.IsDownloading));
@@ -160,6 +174,40 @@ namespace GMusicBox.Tests
                 // Resumed where it stopped (a Range request), not fetched again from the start.
                 Assert.Equal(new[] { " from 0", " from " + size }, events.Where(e => e != "completed").Select(e => e.Substring(e.IndexOf(" from"))));
                 Assert.Equal(Served("s26"), File.ReadAllBytes(fd.dt[0].FileName));
+                fd.Dispose();
+            });
+        }
+
+        [Fact]
+        public void RestartAndDeleteActOnEachSelectedRow()
+        {
+            MusicServiceFixture.Slowly(40000, slow =>
+            {
+                ConcurrentQueue<string> events = new ConcurrentQueue<string>();
+                frmDownloader fd = Run(events, Task("s24", "Morning Bell.lrc", true), Task("s26", "Postcard.mp3"), Task("s25", "小夜曲.lrc", true));
+                DataGridView grid = Grid(fd);
+                Action<string, int[]> click = (text, rows) =>
+                {
+                    grid.ClearSelection();
+                    foreach (int r in rows) grid.Rows[r].Selected = true;
+                    fd.Controls.OfType<GButton>().Single(b => b.Text == text).PerformClick();
+                };
+                // A lyric done, restarted while the song downloads, comes again after it.
+                TestEnv.Pump(() => fd.dt[1].IsDownloading);
+                click("重新下载", new[] { 0 });
+                Assert.Equal("00:00:00", grid.Rows[0].Cells[5].Value);
+                TestEnv.Pump(() => events.Count(e => e == "completed") == 4);
+                // Two rows restarted at once, with nothing downloading, come one after the other.
+                click("重新下载", new[] { 2, 0 });
+                TestEnv.Pump(() => events.Count(e => e == "completed") == 6);
+                Assert.Contains("Good morning", File.ReadAllText(fd.dt[0].FileName));
+                Assert.Contains("晚风轻轻唱", File.ReadAllText(fd.dt[2].FileName));
+                Assert.All(grid.Rows.Cast<DataGridViewRow>(), r => Assert.Equal("已完成", r.Cells[5].Value));
+
+                // Two rows deleted at once: the one between them stays.
+                click("删除", new[] { 2, 0 });
+                Assert.Equal(new[] { "Postcard.mp3" }, fd.dt.Select(t => Path.GetFileName(t.FileName)));
+                Assert.Equal("Postcard.mp3", grid.Rows.Cast<DataGridViewRow>().Single().Cells[1].Value);
                 fd.Dispose();
             });
         }
