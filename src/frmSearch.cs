@@ -15,6 +15,10 @@ namespace GMusicBox
         int currentPage = 0;
         int totalPages = 0;
         int clickedIndex = -1;
+        /// <summary>
+        /// The keyword of the last search started, which the pages are fetched for.
+        /// </summary>
+        string searchedKeyWord = "";
         public frmSearch(frmMain fm)
         {
             InitializeComponent();
@@ -99,8 +103,10 @@ namespace GMusicBox
             }
             else
             {
-                // A new keyword always starts from the first page.
+                // A new keyword always starts from the first page, and the pager waits for it.
                 currentPage = 0;
+                searchedKeyWord = txtKeyWord.Text;
+                panel1.Enabled = false;
                 this.Text = "与“" + txtKeyWord.Text + "”有关的搜索结果";
                 Musics.Rows.Clear();
                 label2.Text = "加载中，请稍候...";
@@ -114,7 +120,7 @@ namespace GMusicBox
             // The out value is divided by 20, rounding up, to get a page count, for example 45
             // gives 3. This runs on the worker thread, and RunWorkerCompleted reads totalPages
             // afterwards on the UI thread.
-            e.Result = Song.Search(txtKeyWord.Text, currentPage, out totalPages);
+            e.Result = Song.Search(searchedKeyWord, currentPage, out totalPages);
             totalPages = (totalPages + 19) / 20;
         }
 
@@ -178,7 +184,7 @@ namespace GMusicBox
             }
             clickedIndex = -1;
             // Fading the two outer slots on each side hints that more pages lie beyond the window.
-            if (currentPage > 4 && totalPages > 10)
+            if (currentPage > 4 && totalPages >= 10)
             {
                 panel1.Controls[0].ForeColor = Color.Silver;
                 panel1.Controls[1].ForeColor = Color.Gray;
@@ -264,7 +270,7 @@ namespace GMusicBox
             else if (e.Button == MouseButtons.Right)
             {
                 DataGridViewCell mouseOverCell = Musics[e.ColumnIndex, e.RowIndex];
-                mnuSearchMusic.Visible = mouseOverCell.Value != null && e.ColumnIndex != 4;
+                mnuSearchMusic.Visible = mouseOverCell.Value != null && !(mouseOverCell.Value is Image);
                 if (mnuSearchMusic.Visible)
                 {
                     mnuSearchMusic.Text = "搜索“" + mouseOverCell.Value.ToString() + "”";

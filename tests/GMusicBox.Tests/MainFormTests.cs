@@ -158,14 +158,17 @@ namespace GMusicBox.Tests
         /// </summary>
         static void Search(frmMain fm, Action<frmSearch, DataGridView> body)
         {
+            // What the body throws is thrown here, once the window is closed.
+            Exception error = null;
             TestEnv.OnDialog<frmSearch>(fs =>
             {
                 DataGridView grid = TestEnv.Field<DataGridView>(fs, "Musics");
                 TestEnv.Pump(() => grid.Rows.Count > 0);
-                body(fs, grid);
+                try { body(fs, grid); } catch (Exception x) { error = x; }
                 fs.Close();
             });
             TestEnv.Call(fm, "btnSearch_Click");
+            if (error != null) throw error;
         }
 
         static string[] Ids(string listFile)
@@ -187,7 +190,8 @@ namespace GMusicBox.Tests
             fm.lvwCharts.Items[2].Selected = true;
             fm.txtSearch.Text = "love";
             int rows = 0, pages = 0;
-            string[] found = null;
+            string[] found = null, page2 = null;
+            bool locked = false;
             Search(fm, (fs, grid) =>
             {
                 rows = grid.Rows.Count;
@@ -200,7 +204,20 @@ namespace GMusicBox.Tests
                 TestEnv.Call(fs, "Musics_CellMouseDown", null, new DataGridViewCellMouseEventArgs(5, 1, 2, 2, new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0)));
                 TestEnv.OnDialog<frmHowToDownload>(d => d.btnOK.PerformClick());
                 TestEnv.Call(fs, "Musics_CellMouseDown", null, new DataGridViewCellMouseEventArgs(6, 2, 2, 2, new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0)));
+
+                // A new search locks the pager until it is done; a page is then fetched for the
+                // keyword searched, though the box was edited since.
+                Panel pager = TestEnv.Field<Panel>(fs, "panel1");
+                TestEnv.Call(fs, "btnSearch_Click");
+                locked = !pager.Enabled;
+                TestEnv.Pump(() => pager.Enabled);
+                TestEnv.Field<TextBox>(fs, "txtKeyWord").Text = "夜";
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pager.Controls.Cast<Control>().First(c => 1.Equals(c.Tag)), new object[] { EventArgs.Empty });
+                TestEnv.Pump(() => pager.Enabled);
+                page2 = grid.Rows.Cast<DataGridViewRow>().Select(r => ((Song)r.Tag).Id).ToArray();
             });
+            Assert.True(locked);
+            Assert.Equal(new[] { "s28", "s29", "s30" }, page2);
             Assert.Equal(20, rows);
             Assert.Equal(2, pages);
             Assert.Equal(new[] { found[0], found[3], found[1] }, Ids("list0.xml"));
