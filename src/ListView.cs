@@ -7,7 +7,7 @@ namespace GMusicBox
     public class ListView : System.Windows.Forms.ListView
     {
         private bool elv = false;
-        private bool bf = false;
+        private bool bf = true;
 
         [DefaultValue(true)]
         public bool NeverShowHScrollBar { get { return bf; } set { bf = value; } }

@@ -20,6 +20,10 @@ namespace GMusicBox{
         private string lpath;
         private Point mouse_offset;
         /// <summary>
+        /// The hand cursors, made once: each GetHicon makes an icon handle that nothing frees.
+        /// </summary>
+        private readonly Cursor dragCursor = new Cursor(res.drag.GetHicon()), draggingCursor = new Cursor(res.dragging.GetHicon());
+        /// <summary>
         /// Three colour presets of four entries each, in the order desktop text, desktop text
         /// second colour, highlighted text, highlighted second colour; SetDefault indexes this by
         /// preset number.
@@ -613,7 +617,7 @@ namespace GMusicBox{
             }
             if (lyric.IsNull)
                 return;
-            Cursor = new Cursor(res.dragging.GetHicon());
+            Cursor = draggingCursor;
             this.mouse_offset = mouse_offset = new Point(e.X, e.Y);
             dragging = true;
         }
@@ -653,7 +657,7 @@ namespace GMusicBox{
             if (Horizontal)
                 Cursor = Cursors.Default;
             else
-                Cursor = new Cursor(res.drag.GetHicon());
+                Cursor = dragCursor;
         }
         protected override void OnMouseUp(MouseEventArgs e)
         {
@@ -662,7 +666,7 @@ namespace GMusicBox{
                 Cursor = Cursors.Default;
             else
             {
-                Cursor = new Cursor(res.drag.GetHicon());
+                Cursor = dragCursor;
                 this.dragging = false;
             }
             Invalidate();

@@ -31,6 +31,13 @@ namespace GMusicBox.Tests
         }
 
         [Fact]
+        public void AListViewHoldsTheDefaultItsDesignerDoesNotSave()
+        {
+            var p = System.ComponentModel.TypeDescriptor.GetProperties(typeof(ListView))["NeverShowHScrollBar"];
+            Assert.False(p.ShouldSerializeValue(new ListView()));
+        }
+
+        [Fact]
         public void TrackBarDragClampsAndRaisesEvents()
         {
             // 114 px wide: the 14 px thumb leaves 100 px for the range 0..1

@@ -87,8 +87,11 @@ namespace GMusicBox.Tests
             Assert.InRange(ls.CurrentProgress, 2, 7.9);
             Assert.Equal(1, ls.NowLine);
             double back = ls.CurrentProgress;
+            IntPtr hand = ls.Cursor.Handle;
             ls.Drag(120, 110);
             Assert.InRange(ls.CurrentProgress, back + 0.1, 10);
+            // The same hand cursor again, not one more icon handle.
+            Assert.Equal(hand, ls.Cursor.Handle);
             Assert.Equal(2, raised);
             Assert.False(ls.dragging);
 
