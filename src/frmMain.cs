@@ -1201,8 +1201,8 @@ namespace GMusicBox
 				if (hid) return;
 				// Gray bar shows the downloaded fraction over an inner width of Width - 3. With
 				// the 319 px panel that is 316 px, so a half-downloaded song draws 158 px.
-				if(mder.IsDownloadCompleted) e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(216, 216, 216)), new Rectangle(1, 1, panProgress.Width - 3, 3));
-				else e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(216, 216, 216)), new Rectangle(1, 1, (int)((double)(panProgress.Width - 3) / mder.FileLenght * mder.DownloadedSize), 3));
+				if(mder.IsDownloadCompleted) using (SolidBrush b = new SolidBrush(Color.FromArgb(216, 216, 216))) e.Graphics.FillRectangle(b, new Rectangle(1, 1, panProgress.Width - 3, 3));
+				else using (SolidBrush b = new SolidBrush(Color.FromArgb(216, 216, 216))) e.Graphics.FillRectangle(b, new Rectangle(1, 1, (int)((double)(panProgress.Width - 3) / mder.FileLenght * mder.DownloadedSize), 3));
 				if (PlayingSong == null) return;
 				if (!(be.PlayState == BassPlayState.Stopped))
 				{
@@ -1214,8 +1214,8 @@ namespace GMusicBox
 						{
 							// Blue bar and line show the played fraction over the same inner
 							// width.
-							e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(180, 210, 241)), new Rectangle(1, 1, (int)((panProgress.Width - 3) / PlayingSong.Duration * be.Position.TotalSeconds), 2));
-							e.Graphics.DrawLine(new Pen(Color.FromArgb(102, 148, 227)), new Point(1, 3), new Point((int)((panProgress.Width - 3) / PlayingSong.Duration * be.Position.TotalSeconds), 3));
+							using (SolidBrush b = new SolidBrush(Color.FromArgb(180, 210, 241))) e.Graphics.FillRectangle(b, new Rectangle(1, 1, (int)((panProgress.Width - 3) / PlayingSong.Duration * be.Position.TotalSeconds), 2));
+							using (Pen p = new Pen(Color.FromArgb(102, 148, 227))) e.Graphics.DrawLine(p, new Point(1, 3), new Point((int)((panProgress.Width - 3) / PlayingSong.Duration * be.Position.TotalSeconds), 3));
 						}
 						catch { }
 					}
