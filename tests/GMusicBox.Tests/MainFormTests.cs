@@ -274,6 +274,16 @@ namespace GMusicBox.Tests
             TestEnv.Call(fm, "mnuLMoveUp_Click");
             Assert.Equal(1, fm.playing[1]);
             Assert.Equal("新列表", Song.GetSongListName(lists + "0.xml"));
+            // A playing list that the moved one does not pass stays where it is.
+            TestEnv.Call(fm, "lnkAddList_Click");
+            fm.playing[1] = 0;
+            fm.lvwLists.Items[2].Selected = true;
+            TestEnv.Call(fm, "mnuLMoveUp_Click");
+            Assert.Equal(0, fm.playing[1]);
+            fm.playing[1] = 2;
+            fm.lvwLists.Items[1].Selected = true;
+            TestEnv.Call(fm, "mnuLMoveToTop_Click");
+            Assert.Equal(2, fm.playing[1]);
             TestEnv.ExitMain(fm);
         }
 
