@@ -924,9 +924,7 @@ namespace GMusicBox
 			if (StandardSetting.MinimizeToTray && m.Msg == 274 && m.WParam.ToInt32() == 61472)
 			{
 				nfyMain_DoubleClick(null, null);
-	#pragma warning disable 160
 				return;
-	#pragma warning restore 160
 			}
 			else
 			{
@@ -989,9 +987,7 @@ namespace GMusicBox
 					{
 						// Dismissing the question dialog keeps the window open and unchanged.
 						e.Cancel = true;
-#pragma warning disable 160
 						return;
-#pragma warning restore 160
 					}
 				}
 				else if (StandardSetting.CloseEvent == 1) cancel = false;
@@ -1107,9 +1103,7 @@ namespace GMusicBox
 							lastDownload = mder.DownloadedSize;
 							lastplay = be.Position.TotalSeconds;
 							be.IsTimerEnabled = true;
-	#pragma warning disable 160
 							return;
-	#pragma warning restore 160
 						}
 					}
 					catch { }
@@ -1465,9 +1459,7 @@ namespace GMusicBox
 			if (tVolume.AccessibleName != "")
 			{
 				tVolume.AccessibleName = "";
-#pragma warning disable 160
 				return;
-#pragma warning restore 160
 			}
 			be.Volume = tVolume.Value;
 			// Marks the mini-window slider before mirroring the value, using the same one-shot
@@ -1518,9 +1510,7 @@ namespace GMusicBox
 				// is downloaded.
 				if (mder.FileLenght != 0 && mder.DownloadedSize != mder.FileLenght && ((double)e.X / (panProgress.Width - 2)) > ((double)mder.DownloadedSize / mder.FileLenght))
 				{
-#pragma warning disable 160
 					return;
-#pragma warning restore 160
 				}
 				// Seek target is proportional to the click. For a 240 s song, x = 200 of 317 gives
 				// about 151 s.
@@ -1561,9 +1551,7 @@ namespace GMusicBox
 				if (VTaskDialog.CanUseTankDialog())
 					VTaskDialog.ShowTaskDialog("请先输入搜索关键字再进行搜索。", "提示", "无法进行搜索", VTaskDialog.TaskDialogButton.OK, VTaskDialog.TaskDialogIcon.Warning);
 				else MessageBox.Show("请先输入搜索关键字再进行搜索。", "无法进行搜索", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-#pragma warning disable 160
 				return;
-#pragma warning restore 160
 			}
 			frmSearch fs = new frmSearch(this, txtSearch.Text);
 			fs.ShowDialog();
@@ -2051,9 +2039,7 @@ namespace GMusicBox
 								// An item is checked only when all four of its preset colors
 								// match; continue skips the uncheck below.
 								mnuDefaultSkin.MenuItems[i].Checked = true;
-	#pragma warning disable 160
 								continue;
-	#pragma warning restore 160
 							}
 						}
 					}
@@ -2881,9 +2867,7 @@ namespace GMusicBox
 			{
 				if (hotkeys[i] == -1)
 				{
-#pragma warning disable 160
 					continue;
-#pragma warning restore 160
 				}
 				if (hotkeys[i] == HotKeyID)
 				{
