@@ -54,7 +54,7 @@ namespace GMusicBox
         /// <summary>
         /// 当前系统是否提供任务对话框（Windows Vista 及以后的版本）
         /// </summary>
-        public static bool CanUseTankDialog()
+        public static bool CanUseTaskDialog()
         {
             // Under Mono on Linux the major version is the kernel's, so the platform is checked too.
             return Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6;

@@ -334,7 +334,7 @@ namespace GMusicBox
             {
                 // This can run before StartDownload marks the task as downloading. The index is
                 // then -1, the row lookup throws, and the size cell is left unchanged.
-                dgw.Rows[GetDownloadingIndex()].Cells[2].Value = Helper.GetStringFromBytes(dwr.FileLenght);
+                dgw.Rows[GetDownloadingIndex()].Cells[2].Value = Helper.GetStringFromBytes(dwr.FileLength);
                 timer1.Enabled = true;
             }
             catch
@@ -562,11 +562,11 @@ namespace GMusicBox
             // speed of 300000 and a remaining time of 10 s, shown as "00:00:10".
             int speed = (int)(dwr.DownloadedSize - oldDownloadedSize);
 
-            int remaintime = speed == 0 ? 0 : (int)((dwr.FileLenght - dwr.DownloadedSize) / speed);
+            int remaintime = speed == 0 ? 0 : (int)((dwr.FileLength - dwr.DownloadedSize) / speed);
 
             // The bar it replaces is drawn no more.
             Image old = (Image)dgw.Rows[index].Cells[3].Value;
-            dgw.Rows[index].Cells[3].Value = PaintProgressBar((double)dwr.DownloadedSize / dwr.FileLenght, dgw.Columns[3].Width);
+            dgw.Rows[index].Cells[3].Value = PaintProgressBar((double)dwr.DownloadedSize / dwr.FileLength, dgw.Columns[3].Width);
             if (old != null) old.Dispose();
             dgw.Rows[index].Cells[4].Value = Helper.GetStringFromBytes(speed) + "/s";
             // The estimate is formatted as a time of day, so it wraps past 24 hours. A negative

@@ -770,7 +770,7 @@ namespace GMusicBox
 				lastplay = 0;
 				lastDownload = 0;
 				mder.DownloadedSize = 0;
-				mder.FileLenght = 0;
+				mder.FileLength = 0;
 				timer2.Enabled = true;
 				// IsTimerEnabled true puts the engine into the buffering phase polled by be_Tick
 				// until enough of the file is downloaded.
@@ -1196,7 +1196,7 @@ namespace GMusicBox
 				// Gray bar shows the downloaded fraction over an inner width of Width - 3. With
 				// the 319 px panel that is 316 px, so a half-downloaded song draws 158 px.
 				if(mder.IsDownloadCompleted) using (SolidBrush b = new SolidBrush(Color.FromArgb(216, 216, 216))) e.Graphics.FillRectangle(b, new Rectangle(1, 1, panProgress.Width - 3, 3));
-				else using (SolidBrush b = new SolidBrush(Color.FromArgb(216, 216, 216))) e.Graphics.FillRectangle(b, new Rectangle(1, 1, (int)((double)(panProgress.Width - 3) / mder.FileLenght * mder.DownloadedSize), 3));
+				else using (SolidBrush b = new SolidBrush(Color.FromArgb(216, 216, 216))) e.Graphics.FillRectangle(b, new Rectangle(1, 1, (int)((double)(panProgress.Width - 3) / mder.FileLength * mder.DownloadedSize), 3));
 				if (PlayingSong == null) return;
 				if (!(be.PlayState == BassPlayState.Stopped))
 				{
@@ -1259,7 +1259,7 @@ namespace GMusicBox
 					// be_Tick's 10% threshold at once and draws the progress bar full.
 					mder.IsDownloadCompleted = true;
 					mder.DownloadedSize = 1;
-					mder.FileLenght = 1;
+					mder.FileLength = 1;
 					ShowTextOnLyricShow(PlayingSong.ToString());
 				}
 				else
@@ -1508,7 +1508,7 @@ namespace GMusicBox
 				// Clicks beyond the downloaded part of the file are ignored. With a 319 px panel
 				// the divisor is 317; a click at x = 200 is 63%, which is refused while only 50%
 				// is downloaded.
-				if (mder.FileLenght != 0 && mder.DownloadedSize != mder.FileLenght && ((double)e.X / (panProgress.Width - 2)) > ((double)mder.DownloadedSize / mder.FileLenght))
+				if (mder.FileLength != 0 && mder.DownloadedSize != mder.FileLength && ((double)e.X / (panProgress.Width - 2)) > ((double)mder.DownloadedSize / mder.FileLength))
 				{
 					return;
 				}
@@ -1548,7 +1548,7 @@ namespace GMusicBox
 		{
 			if (txtSearch.Text == "" || txtSearch.Text == "输入歌手、专辑、歌曲名称或歌词")
 			{
-				if (VTaskDialog.CanUseTankDialog())
+				if (VTaskDialog.CanUseTaskDialog())
 					VTaskDialog.ShowTaskDialog("请先输入搜索关键字再进行搜索。", "提示", "无法进行搜索", VTaskDialog.TaskDialogButton.OK, VTaskDialog.TaskDialogIcon.Warning);
 				else MessageBox.Show("请先输入搜索关键字再进行搜索。", "无法进行搜索", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
@@ -1891,10 +1891,10 @@ namespace GMusicBox
 		{
 			try
 			{
-				// With FileLenght 0 the double division gives NaN or infinity rather than
-				// throwing; the trailing FileLenght != 0 test keeps that case from loading the
+				// With FileLength 0 the double division gives NaN or infinity rather than
+				// throwing; the trailing FileLength != 0 test keeps that case from loading the
 				// file.
-				if (lastDownload == 0 && lastplay == 0 && be.FileName != GetCachePath(PlayingSong) && ((double)mder.DownloadedSize) / mder.FileLenght >= 0.1 && mder.FileLenght != 0)
+				if (lastDownload == 0 && lastplay == 0 && be.FileName != GetCachePath(PlayingSong) && ((double)mder.DownloadedSize) / mder.FileLength >= 0.1 && mder.FileLength != 0)
 				{
 					be.Load(GetCachePath(PlayingSong), PlayingSong.ToString());
 					be.Play();
@@ -1905,9 +1905,9 @@ namespace GMusicBox
 					be.IsTimerEnabled = false;
 					lyricShow1.EnabledShowText = !PlayingSong.HasFullLyrics;
 				}
-				else if (((double)mder.DownloadedSize) / mder.FileLenght <= 0.1)
+				else if (((double)mder.DownloadedSize) / mder.FileLength <= 0.1)
 				{
-					string m = PlayingSong.ToString() + "(" + Math.Round(((double)mder.DownloadedSize) / mder.FileLenght * 1000) + "%)";
+					string m = PlayingSong.ToString() + "(" + Math.Round(((double)mder.DownloadedSize) / mder.FileLength * 1000) + "%)";
 					ShowTextOnLyricShow(m);
 				}
 				else if (lastplay != 0 && lastDownload != 0 && be.Handle != 0)
@@ -1915,7 +1915,7 @@ namespace GMusicBox
 					// Resume only once another 10% of the file has arrived since the stall, or the
 					// download has finished. For a 5,000,000-byte file that stalled at 2,000,000
 					// bytes, playback resumes at 2,500,000.
-					if (((double)(mder.DownloadedSize - lastDownload) / mder.FileLenght) >= 0.1 || mder.IsDownloadCompleted)
+					if (((double)(mder.DownloadedSize - lastDownload) / mder.FileLength) >= 0.1 || mder.IsDownloadCompleted)
 					{
 						// The partial file is reloaded so the engine sees the newly written data.
 						// The seek to lastplay comes after Load so that it applies to the freshly
@@ -1939,7 +1939,7 @@ namespace GMusicBox
 			panel3.Visible = false;
 			timer5.Enabled = false;
 		}
-		private Song[] GetCurrentSelectedSonogs()
+		private Song[] GetCurrentSelectedSongs()
 		{
 			List<Song> so = new List<Song>();
 			for (int i = 0; i < lvwMusics.SelectedItems.Count; i++) so.Add(songs[selected[0]][selected[1]][lvwMusics.SelectedItems[i].Index]);
@@ -1990,7 +1990,7 @@ namespace GMusicBox
 		/// </summary>
 		private void mnuMusicDownload_Click(object sender, EventArgs e)
 		{
-			if (lvwMusics.SelectedItems.Count > 0) AddTask(GetCurrentSelectedSonogs());
+			if (lvwMusics.SelectedItems.Count > 0) AddTask(GetCurrentSelectedSongs());
 		}
 		/// <summary>
 		/// 查看歌词
@@ -2004,7 +2004,7 @@ namespace GMusicBox
 		/// </summary>
 		private void mnuMusicLyrics_Click(object sender, EventArgs e)
 		{
-			if (lvwMusics.SelectedItems.Count > 0) ViewLyrics(GetCurrentSelectedSonogs());
+			if (lvwMusics.SelectedItems.Count > 0) ViewLyrics(GetCurrentSelectedSongs());
 		}
 		/// <summary>
 		/// 查看彩铃
@@ -2018,7 +2018,7 @@ namespace GMusicBox
 		/// </summary>
 		private void mnuMusicRing_Click(object sender, EventArgs e)
 		{
-			if (lvwMusics.SelectedItems.Count > 0) ViewRingtone(GetCurrentSelectedSonogs());
+			if (lvwMusics.SelectedItems.Count > 0) ViewRingtone(GetCurrentSelectedSongs());
 		}
 		/// <summary>
 		/// 菜单弹出事件
@@ -2103,7 +2103,7 @@ namespace GMusicBox
 			{
 				MenuItem mi = new MenuItem(lvwLists.Items[i].Text);
 				mi.Tag = lvwLists.Items[i];
-				mi.Click += new EventHandler(AddSeledToListFromMenu);
+				mi.Click += new EventHandler(AddSelectedToListFromMenu);
 				mnuMusicAddTo.MenuItems.Add(mi);
 			}
 			if (lvwMusics.SelectedItems.Count == 1)
@@ -2134,7 +2134,7 @@ namespace GMusicBox
 		/// <summary>
 		/// 从菜单添加选中歌曲到列表
 		/// </summary>
-		private void AddSeledToListFromMenu(object sender, EventArgs e)
+		private void AddSelectedToListFromMenu(object sender, EventArgs e)
 		{
 			ListViewItem li = (ListViewItem)((MenuItem)sender).Tag;
 			List<Song> ss = new List<Song>();
@@ -2223,7 +2223,7 @@ namespace GMusicBox
 			// The last remaining list cannot be deleted.
 			if (lvwLists.Items.Count <= 1) return;
 			bool h;
-			if (VTaskDialog.CanUseTankDialog())
+			if (VTaskDialog.CanUseTaskDialog())
 				h = VTaskDialog.ShowTaskDialog("您确定要删除该列表吗？该操作将无法撤销。", "提示", "确认删除", VTaskDialog.TaskDialogButton.Yes | VTaskDialog.TaskDialogButton.No, VTaskDialog.TaskDialogIcon.Warning) == VTaskDialog.TaskDialogResult.Yes;
 			else h = MessageBox.Show("您确定要删除该列表吗？该操作将无法撤销。", "确认删除", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes;
 			if (h)
@@ -2274,7 +2274,7 @@ namespace GMusicBox
 		/// <summary>
 		/// 减小音量
 		/// </summary>
-		private void munVolumeDecrease_Click(object sender, EventArgs e)
+		private void mnuVolumeDecrease_Click(object sender, EventArgs e)
 		{
 			tVolume.Value -= 0.05;
 			RefreshMuteState();
@@ -2793,7 +2793,7 @@ namespace GMusicBox
 		{
 			// No lyric dragging until 10% of the file is downloaded, and only while playing or
 			// paused.
-			if (((double)mder.DownloadedSize / mder.FileLenght <= 0.1) || (be.PlayState != BassPlayState.Playing && be.PlayState != BassPlayState.Paused))
+			if (((double)mder.DownloadedSize / mder.FileLength <= 0.1) || (be.PlayState != BassPlayState.Playing && be.PlayState != BassPlayState.Paused))
 				e.Cancel = true;
 		}
 		/// <summary>
@@ -2803,7 +2803,7 @@ namespace GMusicBox
 		{
 			// Dragging is refused once the position is within 5% of the downloaded fraction. With
 			// 60% downloaded, positions past 55% cannot be dragged until the download completes.
-			if (be.Handle != 0 && (be.Position.TotalSeconds / be.Duration.TotalSeconds) > ((double)mder.DownloadedSize / mder.FileLenght - 0.05) && !mder.IsDownloadCompleted)
+			if (be.Handle != 0 && (be.Position.TotalSeconds / be.Duration.TotalSeconds) > ((double)mder.DownloadedSize / mder.FileLength - 0.05) && !mder.IsDownloadCompleted)
 				e.Cancel = true;
 		}
 		/// <summary>
@@ -4384,7 +4384,7 @@ namespace GMusicBox
 			// 
 			this.mnuVolumeDecrease.Index = 1;
 			this.mnuVolumeDecrease.Text = "减小(&D)";
-			this.mnuVolumeDecrease.Click += new System.EventHandler(this.munVolumeDecrease_Click);
+			this.mnuVolumeDecrease.Click += new System.EventHandler(this.mnuVolumeDecrease_Click);
 			// 
 			// menuItem15
 			// 

@@ -32,7 +32,7 @@ namespace GMusicBox
             this.label2 = new System.Windows.Forms.Label();
             this.bgw = new System.ComponentModel.BackgroundWorker();
             this.contextMenu1 = new System.Windows.Forms.ContextMenu();
-            this.mnuAddToCurrntList = new System.Windows.Forms.MenuItem();
+            this.mnuAddToCurrentList = new System.Windows.Forms.MenuItem();
             this.mnuAddTo = new System.Windows.Forms.MenuItem();
             this.menuItem4 = new System.Windows.Forms.MenuItem();
             this.mnuTryListen = new System.Windows.Forms.MenuItem();
@@ -211,7 +211,7 @@ namespace GMusicBox
             // contextMenu1
             // 
             this.contextMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.mnuAddToCurrntList,
+            this.mnuAddToCurrentList,
             this.mnuAddTo,
             this.menuItem4,
             this.mnuTryListen,
@@ -220,11 +220,11 @@ namespace GMusicBox
             this.mnuSearchMusic});
             this.contextMenu1.Popup += new System.EventHandler(this.mnuAddTo_Popup);
             // 
-            // mnuAddToCurrntList
+            // mnuAddToCurrentList
             // 
-            this.mnuAddToCurrntList.Index = 0;
-            this.mnuAddToCurrntList.Text = "添加到当前列表(&A)";
-            this.mnuAddToCurrntList.Click += new System.EventHandler(this.mnuAddToCurrntList_Click);
+            this.mnuAddToCurrentList.Index = 0;
+            this.mnuAddToCurrentList.Text = "添加到当前列表(&A)";
+            this.mnuAddToCurrentList.Click += new System.EventHandler(this.mnuAddToCurrentList_Click);
             // 
             // mnuAddTo
             // 
@@ -362,7 +362,7 @@ namespace GMusicBox
         internal System.Windows.Forms.TextBox txtKeyWord;
         internal ButtonX btnSearch;
         private System.Windows.Forms.ContextMenu contextMenu1;
-        private System.Windows.Forms.MenuItem mnuAddToCurrntList;
+        private System.Windows.Forms.MenuItem mnuAddToCurrentList;
         private System.Windows.Forms.MenuItem mnuAddTo;
         private System.Windows.Forms.MenuItem menuItem4;
         private System.Windows.Forms.MenuItem mnuTryListen;

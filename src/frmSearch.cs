@@ -80,7 +80,7 @@ namespace GMusicBox
             // instead.
             if (bgw.IsBusy)
             {
-                if (VTaskDialog.CanUseTankDialog())
+                if (VTaskDialog.CanUseTaskDialog())
                     VTaskDialog.ShowTaskDialog(
                     "当前正在执行另一项搜索，请等待当前搜索任务完成后再执行搜索操作。",
                     "谷歌音乐盒", "无法执行搜索",
@@ -90,7 +90,7 @@ namespace GMusicBox
             }
             else if (txtKeyWord.Text == "")
             {
-                if (VTaskDialog.CanUseTankDialog())
+                if (VTaskDialog.CanUseTaskDialog())
                     VTaskDialog.ShowTaskDialog(
                     "请先输入搜索关键字再进行搜索。",
                     "提示", "无法进行搜索",
@@ -369,7 +369,7 @@ namespace GMusicBox
             if (e.ColumnIndex > 0) e.Cancel = true;
         }
 
-        private void mnuAddToCurrntList_Click(object sender, EventArgs e)
+        private void mnuAddToCurrentList_Click(object sender, EventArgs e)
         {
             for (int i = 0; i < Musics.SelectedRows.Count; i++)
             {
@@ -445,7 +445,7 @@ namespace GMusicBox
                 // other scheme is ignored.
                 if (s.RingtoneUrl == null || s.RingtoneUrl.Trim() == "")
                 {
-                    if (VTaskDialog.CanUseTankDialog())
+                    if (VTaskDialog.CanUseTaskDialog())
                         VTaskDialog.ShowTaskDialog(
                         "对不起，无法找到歌曲“" + s.ToString() + "”的彩铃，您可以尝试从其他网站中寻找。",
                         "提示", "不存在彩铃",

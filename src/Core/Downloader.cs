@@ -29,7 +29,7 @@ namespace GMusicBox.Core
         public string Url { get; set; }
         public string FileName { get; set; }
         public int DownloadedSize { get; set; }
-        public int FileLenght { get; set; }
+        public int FileLength { get; set; }
         public bool IsDownloadStarted { get; set; }
         public bool IsDownloadCompleted { get; set; }
 
@@ -126,7 +126,7 @@ namespace GMusicBox.Core
                     total = from + resp.ContentLength;
                     if (t.Cancelled) return;
                     File.WriteAllLines(cfg, new string[] { url, total.ToString() });
-                    FileLenght = (int)total;
+                    FileLength = (int)total;
                     DownloadedSize = (int)from;
                     Raise(t, Connected);
                     using (FileStream fs = new FileStream(file, FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite))
@@ -158,7 +158,7 @@ namespace GMusicBox.Core
         private void Finish(Transfer t, string cfg, long total)
         {
             File.Delete(cfg);
-            FileLenght = (int)total;
+            FileLength = (int)total;
             DownloadedSize = (int)total;
             IsDownloadCompleted = true;
             Raise(t, DownloadCompleted);
