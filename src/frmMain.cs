@@ -23,7 +23,7 @@ namespace GMusicBox
 		public frmDownloader fder = null;
 
 		/// <summary>
-		/// 鼠标是否在小窗口上
+		/// 小窗口是否隐藏
 		/// </summary>
 		public bool mhid = true;
 
@@ -466,7 +466,7 @@ namespace GMusicBox
 			bool dlyrics = MainSetting.LastDownloadLyric;
 			string rule = MainSetting.LastDownloadNameRules;
 			string pth = MainSetting.LastDownloadSavePath;
-			bool bigen = false;
+			bool added = false;
 			for (int i = 0; i < tasks.Length; i++)
 			{
 				if (!dld)
@@ -501,29 +501,29 @@ namespace GMusicBox
 						MainSetting.LastDownloadNameRules = rule;
 						MainSetting.LastDownloadSavePath = pth;
 						MainSetting.Save();
-						bigen = true;
+						added = true;
 					}
 				}
 				else
 				{
-					DownloadTask dt = new DownloadTask(tasks[i]);
-					dt.FileName = pth + Helper.ReplaceDownloadStrings(rule, tasks[i]);
-					fder.dt.Add(dt);
+					DownloadTask dt1 = new DownloadTask(tasks[i]);
+					dt1.FileName = pth + Helper.ReplaceDownloadStrings(rule, tasks[i]);
+					fder.dt.Add(dt1);
 					if (dlyrics)
 					{
-						DownloadTask dt20 = new DownloadTask(tasks[i]);
-						dt20.FileName = Path.GetDirectoryName(dt.FileName) + @"\" + Path.GetFileNameWithoutExtension(dt.FileName) + ".lrc";
-						dt20.IsLyrics = true;
-						fder.dt.Add(dt20);
+						DownloadTask dt2 = new DownloadTask(tasks[i]);
+						dt2.FileName = Path.GetDirectoryName(dt1.FileName) + @"\" + Path.GetFileNameWithoutExtension(dt1.FileName) + ".lrc";
+						dt2.IsLyrics = true;
+						fder.dt.Add(dt2);
 					}
-					bigen = true;
+					added = true;
 				}
 			}
 			// The downloader is refreshed even when every dialog was cancelled; it is only brought
 			// up when a task was added.
 			fder.AddRow();
 			fder.RefreshTask();
-			if (bigen)
+			if (added)
 			{
 				fder.Show();
 				fder.WindowState = FormWindowState.Normal;
@@ -1804,7 +1804,6 @@ namespace GMusicBox
 		{
 			ListViewItem li = (ListViewItem)((MenuItem)sender).Tag;
 			List<Song> ss = new List<Song>();
-			int c = lvwLists.SelectedItems.Count > 0 ? lvwLists.SelectedItems[0].Index : 0;
 			for (int i = 0; i < lvwMusics.CheckedItems.Count; i++)
 				ss.Add(songs[selected[0]][selected[1]][lvwMusics.CheckedItems[i].Index]);
 			songs[0][li.Index].Songs.AddRange(ss.ToArray());
@@ -1816,9 +1815,9 @@ namespace GMusicBox
 		/// </summary>
 		private void btnDelete_Click(object sender, EventArgs e)
 		{
-			List<int> lisi = new List<int>();
-			foreach (int i in lvwMusics.CheckedIndices) lisi.Add(i);
-			DeleteMusic(lisi.ToArray());
+			List<int> indices = new List<int>();
+			foreach (int i in lvwMusics.CheckedIndices) indices.Add(i);
+			DeleteMusic(indices.ToArray());
 			lvwMusics_ItemChecked(lvwMusics, null);
 		}
 		/// <summary>
@@ -2138,7 +2137,6 @@ namespace GMusicBox
 		{
 			ListViewItem li = (ListViewItem)((MenuItem)sender).Tag;
 			List<Song> ss = new List<Song>();
-			int c = lvwLists.SelectedItems.Count > 0 ? lvwLists.SelectedItems[0].Index : 0;
 			for (int i = 0; i < lvwMusics.SelectedItems.Count; i++)
 				ss.Add(songs[selected[0]][selected[1]][lvwMusics.SelectedItems[i].Index]);
 			songs[0][li.Index].Songs.AddRange(ss.ToArray());
@@ -2392,9 +2390,9 @@ namespace GMusicBox
 		/// </summary>
 		private void mnuMusicDelete_Click(object sender, EventArgs e)
 		{
-			List<int> lisi = new List<int>();
-			foreach (int i in lvwMusics.SelectedIndices) lisi.Add(i);
-			DeleteMusic(lisi.ToArray());
+			List<int> indices = new List<int>();
+			foreach (int i in lvwMusics.SelectedIndices) indices.Add(i);
+			DeleteMusic(indices.ToArray());
 			lvwMusics_ItemChecked(lvwMusics, null);
 		}
 		/// <summary>
@@ -2435,13 +2433,13 @@ namespace GMusicBox
 		private void mnuMoveToTop_Click(object sender, EventArgs e)
 		{
 			if (lvwMusics.SelectedItems.Count == 0) return;
-			bool cnt = false;
-			int cicd = -1;
+			bool shiftPlaying = false;
+			int playingMovedTo = -1;
 			if (playing[1] == selected[1])
 				for (int i = 0; i < lvwMusics.SelectedItems.Count; i++)
 				{
-					if (lvwMusics.SelectedItems[i].Index >= playing[2]) cnt = true;
-					if (lvwMusics.SelectedItems[i].Index == playing[2]) cicd = i;
+					if (lvwMusics.SelectedItems[i].Index >= playing[2]) shiftPlaying = true;
+					if (lvwMusics.SelectedItems[i].Index == playing[2]) playingMovedTo = i;
 				}
 			lvwMusics.BeginUpdate();
 			// c is the first selected row; each row moves up by c, so a contiguous block starting
@@ -2449,8 +2447,8 @@ namespace GMusicBox
 			int c = lvwMusics.SelectedItems[0].Index;
 			// Selected rows at or below the playing row move above it, so playing[2] grows by the
 			// selection size. A selected playing row takes its place in the selection instead.
-			if (cnt) playing[2] += lvwMusics.SelectedItems.Count;
-			if (cicd != -1) playing[2] = cicd;
+			if (shiftPlaying) playing[2] += lvwMusics.SelectedItems.Count;
+			if (playingMovedTo != -1) playing[2] = playingMovedTo;
 			if (lvwMusics.SelectedItems[0].Index > 0)
 			{
 				for (int i = 0; i < lvwMusics.SelectedItems.Count; i++)
@@ -2479,18 +2477,18 @@ namespace GMusicBox
 		private void mnuMoveUp_Click(object sender, EventArgs e)
 		{
 			if (lvwMusics.SelectedItems.Count == 0) return;
-			bool cnt = false;
-			int cicd = -1;
+			bool shiftPlaying = false;
+			int selectedPlaying = -1;
 			if (playing[1] == selected[1])
 				for (int i = 0; i < lvwMusics.SelectedItems.Count; i++)
 				{
 					// The playing row shifts down one when it is selected or directly above a
 					// selected row; a selected playing row instead moves up one.
-					if (lvwMusics.SelectedItems[i].Index - playing[2] <= 1 && lvwMusics.SelectedItems[i].Index - playing[2] >= 0) cnt = true;
-					if (lvwMusics.SelectedItems[i].Index == playing[2]) cicd = lvwMusics.SelectedItems[i].Index;
+					if (lvwMusics.SelectedItems[i].Index - playing[2] <= 1 && lvwMusics.SelectedItems[i].Index - playing[2] >= 0) shiftPlaying = true;
+					if (lvwMusics.SelectedItems[i].Index == playing[2]) selectedPlaying = lvwMusics.SelectedItems[i].Index;
 				}
-			if (cnt) playing[2] += 1;
-			if (cicd != -1) playing[2] = cicd - 1;
+			if (shiftPlaying) playing[2] += 1;
+			if (selectedPlaying != -1) playing[2] = selectedPlaying - 1;
 			lvwMusics.BeginUpdate();
 			if (lvwMusics.SelectedItems[0].Index > 0)
 			{
@@ -2520,18 +2518,18 @@ namespace GMusicBox
 		private void mnuMoveDown_Click(object sender, EventArgs e)
 		{
 			if (lvwMusics.SelectedItems.Count == 0) return;
-			bool cnt = false;
-			int cicd = -1;
+			bool shiftPlaying = false;
+			int selectedPlaying = -1;
 			if (playing[1] == selected[1])
 				for (int i = 0; i < lvwMusics.SelectedItems.Count; i++)
 				{
 					// Mirror of moving up: the playing row shifts up when a row directly above it
 					// moves down, and a selected playing row moves down one.
-					if (lvwMusics.SelectedItems[i].Index - playing[2] >= -1 && lvwMusics.SelectedItems[i].Index - playing[2] <= 0) cnt = true;
-					if (lvwMusics.SelectedItems[i].Index == playing[2]) cicd = lvwMusics.SelectedItems[i].Index;
+					if (lvwMusics.SelectedItems[i].Index - playing[2] >= -1 && lvwMusics.SelectedItems[i].Index - playing[2] <= 0) shiftPlaying = true;
+					if (lvwMusics.SelectedItems[i].Index == playing[2]) selectedPlaying = lvwMusics.SelectedItems[i].Index;
 				}
-			if (cnt) playing[2] -= 1;
-			if (cicd != -1) playing[2] = cicd + 1;
+			if (shiftPlaying) playing[2] -= 1;
+			if (selectedPlaying != -1) playing[2] = selectedPlaying + 1;
 			lvwMusics.BeginUpdate();
 			int c = lvwMusics.SelectedItems[lvwMusics.SelectedItems.Count - 1].Index;
 			if (c < lvwMusics.Items.Count - 1)
@@ -2563,22 +2561,22 @@ namespace GMusicBox
 		private void mnuMoveToEnd_Click(object sender, EventArgs e)
 		{
 			if (lvwMusics.SelectedItems.Count == 0) return;
-			bool cnt = false;
-			int cicd = -1;
+			bool shiftPlaying = false;
+			int playingMovedTo = -1;
 			if (playing[1] == selected[1])
 			for (int i = 0; i < lvwMusics.SelectedItems.Count; i++)
 				{
-					if (lvwMusics.SelectedItems[i].Index <= playing[2]) cnt = true;
-					if (lvwMusics.SelectedItems[i].Index == playing[2]) cicd = lvwMusics.Items.Count - 1 - i;
+					if (lvwMusics.SelectedItems[i].Index <= playing[2]) shiftPlaying = true;
+					if (lvwMusics.SelectedItems[i].Index == playing[2]) playingMovedTo = lvwMusics.Items.Count - 1 - i;
 				}
 			lvwMusics.BeginUpdate();
 			// c is the last selected row; each row moves by Count - 1 - c. Rows 6 and 7 of 10 end
 			// at 8 and 9.
 			int c = lvwMusics.SelectedItems[lvwMusics.SelectedItems.Count - 1].Index;
 			// Selected rows at or above the playing row move below it, so playing[2] drops by the
-			// selection size. A selected playing row instead takes its new place from cicd.
-			if (cnt) playing[2] -= lvwMusics.SelectedItems.Count;
-			if (cicd != -1) playing[2] = cicd;
+			// selection size. A selected playing row instead takes its new place from playingMovedTo.
+			if (shiftPlaying) playing[2] -= lvwMusics.SelectedItems.Count;
+			if (playingMovedTo != -1) playing[2] = playingMovedTo;
 			if (c < lvwMusics.Items.Count - 1)
 			{
 				// Walks the selection from last to first so moving a row down never shifts a
