@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Xml;
-using System.Runtime ;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -63,7 +62,7 @@ namespace GMusicBox
             this.btnOpenFolder.Size = new System.Drawing.Size(75, 23);
             this.btnOpenFolder.TabIndex = 5;
             this.btnOpenFolder.TextOffset = new System.Drawing.Point(0, 0);
-            this.btnOpenFolder.Click += new System.EventHandler(this.menuItem3_Click);
+            this.btnOpenFolder.Click += new System.EventHandler(this.mnuOpenFolder_Click);
             // 
             // btnOpen
             // 
@@ -76,7 +75,7 @@ namespace GMusicBox
             this.btnOpen.Size = new System.Drawing.Size(65, 23);
             this.btnOpen.TabIndex = 4;
             this.btnOpen.TextOffset = new System.Drawing.Point(0, 0);
-            this.btnOpen.Click += new System.EventHandler(this.menuItem2_Click);
+            this.btnOpen.Click += new System.EventHandler(this.mnuOpen_Click);
             // 
             // btnDelete
             // 
@@ -264,22 +263,22 @@ namespace GMusicBox
                 XmlNodeList nodes = x.SelectSingleNode("Downloads").SelectNodes("download");
                 for (int i = 0; i < nodes.Count; i++)
                 {
-                    DownloadTask dtt = new DownloadTask(Song.Create(nodes[i].SelectSingleNode("id").InnerText));
+                    DownloadTask task = new DownloadTask(Song.Create(nodes[i].SelectSingleNode("id").InnerText));
 
-                    dtt.FileName = nodes[i].SelectSingleNode("saveto").InnerText;
+                    task.FileName = nodes[i].SelectSingleNode("saveto").InnerText;
 
-                    if (System.IO.Path.GetExtension(dtt.FileName).ToLower() == ".lrc") dtt.IsLyrics = true;
+                    if (System.IO.Path.GetExtension(task.FileName).ToLower() == ".lrc") task.IsLyrics = true;
 
-                    dtt.IsCompleted = Convert.ToBoolean(nodes[i].SelectSingleNode("iscomplete").InnerText);
+                    task.IsCompleted = Convert.ToBoolean(nodes[i].SelectSingleNode("iscomplete").InnerText);
 
                     // The isLyrics element is optional. When it is present, it overrides the .lrc
                     // extension check made above.
                     XmlNode node = nodes[i].SelectSingleNode("isLyrics");
 
                     if (node != null)
-                        dtt.IsLyrics = Convert.ToBoolean(node.InnerText);
+                        task.IsLyrics = Convert.ToBoolean(node.InnerText);
 
-                    dt.Add(dtt);
+                    dt.Add(task);
                 }
             }
 
@@ -344,22 +343,22 @@ namespace GMusicBox
         void dwr_ConnectFailed(object sender, EventArgs e)
         {
             if (this.InvokeRequired) { this.Invoke(new EventHandler(dwr_ConnectFailed), sender, e); return; }
-            int Index = GetDownloadingIndex();
-            if (Index == -1) return;
+            int index = GetDownloadingIndex();
+            if (index == -1) return;
 
-            dgw.Rows[Index].Cells[3].Value = PaintProgressBar(-1, dgw.Columns[3].Width);
-            dgw.Rows[Index].Cells[4].Value = "0 KB/s";
-            dgw.Rows[Index].Cells[5].Value = "错误";
-            SetState(Index, 3);
+            dgw.Rows[index].Cells[3].Value = PaintProgressBar(-1, dgw.Columns[3].Width);
+            dgw.Rows[index].Cells[4].Value = "0 KB/s";
+            dgw.Rows[index].Cells[5].Value = "错误";
+            SetState(index, 3);
 
             oldDownloadedSize = 0;
 
             timer1.Enabled = false;
 
-            dt[Index].IsDownloading = false;
+            dt[index].IsDownloading = false;
             // Marked completed so RefreshTask skips this task and moves to the next pending one.
             // The 错误 text and exclamation icon set it apart from a real completion.
-            dt[Index].IsCompleted = true;
+            dt[index].IsCompleted = true;
             dwr.IsDownloadStarted = false;
 
             RefreshTask();
@@ -412,24 +411,24 @@ namespace GMusicBox
             // before this is called.
             for (int i = dgw.Rows.Count; i < dt.Count; i++)
             {
-                int IntStatus = 1;
+                int state = 1;
 
                 // A completed task whose file is gone shows the error icon, 文件不存在 and a red bar.
                 if (dt[i].IsCompleted)
                     if (System.IO.File.Exists(dt[i].FileName))
-                        IntStatus = 4;
+                        state = 4;
                     else
-                        IntStatus = 3;
+                        state = 3;
 
                 DataGridViewRow row = new DataGridViewRow();
                 row.Cells.Add(new DataGridViewImageCell());
                 row.Cells.Add(new DataGridViewTextBoxCell() { Value = System.IO.Path.GetFileName(dt[i].FileName) });
-                row.Cells.Add(new DataGridViewTextBoxCell() { Value = (IntStatus == 3 ? "文件不存在" : dt[i].IsCompleted ? Helper.GetStringFromBytes(new System.IO.FileInfo(dt[i].FileName).Length) : "未知") });
-                row.Cells.Add(new DataGridViewImageCell() { Value = PaintProgressBar(IntStatus == 3 ? -1 : (dt[i].IsCompleted ? 1 : 0), dgw.Columns[3].Width) });
+                row.Cells.Add(new DataGridViewTextBoxCell() { Value = (state == 3 ? "文件不存在" : dt[i].IsCompleted ? Helper.GetStringFromBytes(new System.IO.FileInfo(dt[i].FileName).Length) : "未知") });
+                row.Cells.Add(new DataGridViewImageCell() { Value = PaintProgressBar(state == 3 ? -1 : (dt[i].IsCompleted ? 1 : 0), dgw.Columns[3].Width) });
                 row.Cells.Add(new DataGridViewTextBoxCell() { Value = "0 KB/s" });
                 row.Cells.Add(new DataGridViewTextBoxCell() { Value = dt[i].IsCompleted ? "已完成" : "00:00:00" });
                 dgw.Rows.Add(row);
-                SetState(i, IntStatus);
+                SetState(i, state);
             }
             SaveAllTasks();
         }
@@ -479,9 +478,9 @@ namespace GMusicBox
             }
         }
         delegate void SetTimerEnableCallBack();
-        void StartDownload(object Index)
+        void StartDownload(object index)
         {
-            int i = (int)Index;
+            int i = (int)index;
 
             if (dt[i].IsLyrics)
             {
@@ -599,9 +598,9 @@ namespace GMusicBox
         private void mnuStartPause_Click(object sender, EventArgs e)
         {
             if (dgw.SelectedRows.Count == 0) return;
-            int a = GetDownloadingIndex();
+            int downloadingIndex = GetDownloadingIndex();
 
-            if (a == -1 && !connecting)
+            if (downloadingIndex == -1 && !connecting)
             {
                 // Speed for the new download is measured from zero.
                 oldDownloadedSize = 0;
@@ -614,18 +613,18 @@ namespace GMusicBox
             {
                 // Only the active row can be toggled. Stop pauses and Start resumes the same
                 // downloader.
-                if (dgw.SelectedRows[0].Index != a) return;
+                if (dgw.SelectedRows[0].Index != downloadingIndex) return;
 
                 if (dwr.IsDownloadStarted)
                 {
                     dwr.Stop();
-                    SetState(a, 1);
+                    SetState(downloadingIndex, 1);
 
                 }
                 else
                 {
                     dwr.Start();
-                    SetState(a, 0);
+                    SetState(downloadingIndex, 0);
                 }
             }
         }
@@ -685,7 +684,7 @@ namespace GMusicBox
         private void mnuDelete_Click(object sender, EventArgs e)
         {
             if (dgw.SelectedRows.Count == 0) return;
-            int a = GetDownloadingIndex();
+            int downloadingIndex = GetDownloadingIndex();
 
             // Indices are copied first because removing rows changes the selection being read.
             int[] indices = new int[dgw.SelectedRows.Count];
@@ -698,7 +697,7 @@ namespace GMusicBox
             {
                 // Removing the active task stops the downloader, and RefreshTask below then starts
                 // the next pending one.
-                if (a == indices[i]) dwr.Stop();
+                if (downloadingIndex == indices[i]) dwr.Stop();
                 dgw.Rows.RemoveAt(indices[i]);
                 dt.RemoveAt(indices[i]);
             }
@@ -707,7 +706,7 @@ namespace GMusicBox
             SaveAllTasks();
         }
 
-        private void menuItem2_Click(object sender, EventArgs e)
+        private void mnuOpen_Click(object sender, EventArgs e)
         {
             if (dgw.SelectedRows.Count == 0) return;
 
@@ -718,7 +717,7 @@ namespace GMusicBox
                 Helper.OpenWithShell(dt[i].FileName);
         }
 
-        private void menuItem3_Click(object sender, EventArgs e)
+        private void mnuOpenFolder_Click(object sender, EventArgs e)
         {
             if (dgw.SelectedRows.Count == 0) return;
 

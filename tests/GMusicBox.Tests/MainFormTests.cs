@@ -305,9 +305,9 @@ namespace GMusicBox.Tests
             Assert.Equal(31, new NLayer.MpegFile(t.FileName.Replace('\\', '/')).Duration.TotalSeconds, 1);
             // 打开 and 打开文件夹 hand the file and its folder to the desktop's opener.
             TestEnv.Field<DataGridView>(fm.fder, "dgw").Rows[0].Selected = true;
-            TestEnv.Call(fm.fder, "menuItem2_Click");
+            TestEnv.Call(fm.fder, "mnuOpen_Click");
             Assert.Equal(t.FileName.Replace('\\', '/'), opened(1)[0]);
-            TestEnv.Call(fm.fder, "menuItem3_Click");
+            TestEnv.Call(fm.fder, "mnuOpenFolder_Click");
             Assert.Equal(Path.GetDirectoryName(t.FileName.Replace('\\', '/')), opened(2)[1]);
             TestEnv.ExitMain(fm);
         }
