@@ -12,11 +12,11 @@ namespace GMusicBox.Core.Setting
         /// <summary>
         /// Null until Update runs, so every property and Save throw until Update has been called.
         /// </summary>
-        static Settings bd;
+        static Settings data;
         public static GMusicBox.Core.Setting.Settings Data
         {
-            get { return bd; }
-            set { bd = value; }
+            get { return data; }
+            set { data = value; }
         }
         public static string FileName
         {

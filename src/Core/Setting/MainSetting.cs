@@ -10,11 +10,11 @@ namespace GMusicBox.Core.Setting
     /// </summary>
     public class MainSetting
     {
-        static Settings bd;
+        static Settings data;
         public static GMusicBox.Core.Setting.Settings Data
         {
-            get { return bd; }
-            set { bd = value; }
+            get { return data; }
+            set { data = value; }
         }
         public static string FileName
         {

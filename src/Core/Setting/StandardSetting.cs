@@ -8,11 +8,11 @@ namespace GMusicBox.Core.Setting
     /// </summary>
     public class StandardSetting
     {
-        static Settings bd;
+        static Settings data;
         public static GMusicBox.Core.Setting.Settings Data
         {
-            get { return bd; }
-            set { bd = value; }
+            get { return data; }
+            set { data = value; }
         }
         public static string FileName
         {
