@@ -1006,9 +1006,9 @@ namespace GMusicBox
 				MainSetting.Volume = be.Volume;
 				MainSetting.Mute = be.Mute;
 				MainSetting.LoopMode = loopMode;
-				// Stores the inverse of DVisible. frmMain_Load passes the inverse back to
+				// Stores the inverse of DHidden. frmMain_Load passes the inverse back to
 				// ShowDesktopLyric, so the two lines must change together.
-				MainSetting.LastDesktopLyricVisible = !lyricShow1.DVisible;
+				MainSetting.LastDesktopLyricVisible = !lyricShow1.DHidden;
 				MainSetting.LastDesktopLyricWidth = lyricShow1.fdl.Width;
 				MainSetting.LastDesktopLyricLocation = lyricShow1.fdl.Location;
 				MainSetting.LastDesktopLyricLock = lyricShow1.fdl.trans;

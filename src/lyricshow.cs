@@ -17,7 +17,7 @@ namespace GMusicBox{
         private double current;
         private double duration;
         private GMusicBox.Core.Lyric lyric;
-        private string lpath;
+        private string lyricPath;
         private Point mouse_offset;
         /// <summary>
         /// The hand cursors, made once: each GetHicon makes an icon handle that nothing frees.
@@ -50,41 +50,41 @@ namespace GMusicBox{
         public event EventHandler ProcessChangedFromDrag;
         public event System.ComponentModel.CancelEventHandler PreLyricDrag;
         public event System.ComponentModel.CancelEventHandler PreDraggingLyric;
-        private bool ad;
+        private bool horizontal;
         public bool Horizontal
         {
             get
             {
-                return ad;
+                return horizontal;
             }
             set
             {
-                ad = value;
+                horizontal = value;
             }
         }
-        private bool ae;
+        private bool autoRefresh;
         public bool AutoRefresh
         {
             get
             {
-                return ae;
+                return autoRefresh;
             }
             set
             {
-                ae = value;
+                autoRefresh = value;
             }
         }
-        bool est = false;
+        bool enabledShowText = false;
         [System.ComponentModel.DefaultValue(false)]
         public bool EnabledShowText
         {
             get
             {
-                return est;
+                return enabledShowText;
             }
             set
             {
-                est = value;
+                enabledShowText = value;
             }
         }
         public double Duration
@@ -126,7 +126,6 @@ namespace GMusicBox{
                         l.Source = lyric.Source;
                         lyric = l;
                         this.SetLyric(lyric);
-                        this.SetLyric(lyric);
                     }
                     else
                     {
@@ -152,7 +151,7 @@ namespace GMusicBox{
                 fdl.ContextMenu = value;
             }
         }
-        public bool DVisible
+        public bool DHidden
         {
             get
             {
@@ -170,17 +169,17 @@ namespace GMusicBox{
         {
             get
             {
-                return lpath;
+                return lyricPath;
             }
             set
             {
-                this.lpath = value;
+                this.lyricPath = value;
                 // Progress is reset even when the file is missing, in which case the previous
                 // lyric stays shown.
                 this.current = 0;
-                if (!System.IO.File.Exists(lpath))
+                if (!System.IO.File.Exists(lyricPath))
                     return;
-                SetLyric(new GMusicBox.Core.Lyric(lpath));
+                SetLyric(new GMusicBox.Core.Lyric(lyricPath));
             }
         }
         public double CurrentProgress
@@ -497,8 +496,7 @@ namespace GMusicBox{
                             // offy moves the whole list so the current line is centred, then
                             // slides it toward the next line in proportion to the time elapsed,
                             // giving smooth scrolling.
-                            int i1 = (Height - 10) / 2 + bounds[nowline].Height / 2;
-                            offy = i1 - bounds[nowline].Y;
+                            offy = (Height - 10) / 2 + bounds[nowline].Height / 2 - bounds[nowline].Y;
                             double span = lyric.Times[nowline + 1] - lyric.Times[nowline];
                             double currentSpan = current - lyric.Times[nowline];
                             progress = currentSpan / span;
@@ -618,7 +616,7 @@ namespace GMusicBox{
             if (lyric.IsNull)
                 return;
             Cursor = draggingCursor;
-            this.mouse_offset = mouse_offset = new Point(e.X, e.Y);
+            this.mouse_offset = new Point(e.X, e.Y);
             dragging = true;
         }
         protected override void OnMouseMove(MouseEventArgs e)
