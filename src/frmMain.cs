@@ -270,12 +270,12 @@ namespace GMusicBox
 			{
 				if (StandardSetting.HotKey)
 				{
-					string[] keyss = ss[i].Split(',');
-					HotKey.KeyFlags ks = HotKey.KeyFlags.MOD_NONE;
-					if (Convert.ToBoolean(keyss[0])) ks |= HotKey.KeyFlags.MOD_CONTROL;
-					if (Convert.ToBoolean(keyss[1])) ks |= HotKey.KeyFlags.MOD_SHIFT;
-					if (Convert.ToBoolean(keyss[2])) ks |= HotKey.KeyFlags.MOD_ALT;
-					hotkeys[i] = hotkey.RegisterHotkey((Keys)int.Parse(keyss[3]), ks);
+					string[] fields = ss[i].Split(',');
+					HotKey.KeyFlags flags = HotKey.KeyFlags.MOD_NONE;
+					if (Convert.ToBoolean(fields[0])) flags |= HotKey.KeyFlags.MOD_CONTROL;
+					if (Convert.ToBoolean(fields[1])) flags |= HotKey.KeyFlags.MOD_SHIFT;
+					if (Convert.ToBoolean(fields[2])) flags |= HotKey.KeyFlags.MOD_ALT;
+					hotkeys[i] = hotkey.RegisterHotkey((Keys)int.Parse(fields[3]), flags);
 				}
 				else hotkeys[i] = -1;
 			}

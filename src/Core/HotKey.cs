@@ -109,29 +109,28 @@ namespace GMusicBox.Core
         internal static string GetHotKeyString(string data)
         {
             // 计算快捷键字符串
-            string[] nk = data.Split(',');
-            string k = "";
-            string ks = "";
+            string[] fields = data.Split(',');
+            string modifiers = "";
             // data is four comma-separated fields: Ctrl, Shift and Alt flags parsed by
             // Convert.ToBoolean, then the key code as an integer; fewer fields throws.
-            string ek = ((Keys)int.Parse(nk[3])).ToString();
-            // Codes 48 to 57 are the digit keys, whose Keys names are "D0" to "D9"; dropping the
-            // first character leaves "0" to "9".
-            if (int.Parse(nk[3]) >= 48 && int.Parse(nk[3]) <= 57) ek = ek.Substring(1);
+            string keyName = ((Keys)int.Parse(fields[3])).ToString();
+            // The digit keys' Keys names are "D0" to "D9"; dropping the first character leaves
+            // "0" to "9".
+            if (int.Parse(fields[3]) >= (int)Keys.D0 && int.Parse(fields[3]) <= (int)Keys.D9) keyName = keyName.Substring(1);
 
-            if (Convert.ToBoolean(nk[0])) ks += "Ctrl + ";
-            if (Convert.ToBoolean(nk[1])) ks += "Shift + ";
-            if (Convert.ToBoolean(nk[2])) ks += "Alt + ";
+            if (Convert.ToBoolean(fields[0])) modifiers += "Ctrl + ";
+            if (Convert.ToBoolean(fields[1])) modifiers += "Shift + ";
+            if (Convert.ToBoolean(fields[2])) modifiers += "Alt + ";
             // A modifier key on its own is not shown as the main key, so "Ctrl + ControlKey"
             // becomes just the prefix.
-            if (ek == "ControlKey" || ek == "ShiftKey" || ek == "Menu") ek = "";
-            k = ks + ek;
+            if (keyName == "ControlKey" || keyName == "ShiftKey" || keyName == "Menu") keyName = "";
+            string text = modifiers + keyName;
 
             // A result ending in " + " has modifiers but no main key and is treated as no
             // shortcut, giving an empty string.
-            if (k.EndsWith(" + ")) k = "";
+            if (text.EndsWith(" + ")) text = "";
 
-            return k;
+            return text;
 
         }
 
