@@ -505,9 +505,7 @@ namespace GMusicBox
             dt[i].IsCompleted = false;
             connecting = false;
 
-            // This runs on its own thread: the icon is set on the form's.
-            if (this.InvokeRequired) this.Invoke(new Action(() => SetState(i, 0)));
-            else SetState(i, 0);
+            SetState(i, 0);
 
             SetTimerEnable();
         }
@@ -527,6 +525,8 @@ namespace GMusicBox
         /// </summary>
         private void SetState(int index, int state)
         {
+            // StartDownload runs on a worker thread: the icon is set on the form's.
+            if (this.InvokeRequired) { this.Invoke(new Action<int, int>(SetState), index, state); return; }
             if (index >= dt.Count || index >= dgw.Rows.Count) return;
 
             DataGridViewImageCell c = (DataGridViewImageCell)dgw.Rows[index].Cells[0];
