@@ -243,8 +243,8 @@ namespace GMusicBox
         private DataGridViewTextBoxColumn clnRemainTime;
         private long oldDownloadedSize = 0;
         /// <summary>
-        /// Set from the start of a StartDownload thread until its task is marked as downloading,
-        /// so that no second one starts on the shared downloader meanwhile.
+        /// Set by BeginDownload until StartDownload marks its task as downloading, so that no
+        /// second one starts on the shared downloader meanwhile.
         /// </summary>
         private volatile bool connecting = false;
         public frmDownloader()
@@ -451,13 +451,9 @@ namespace GMusicBox
             // replaces it.
             if (i == dt.Count && dt.Count != 0 && firstUndownloadIndex != -1 && !connecting)
             {
-                oldDownloadedSize = 0;
-
                 SetState(firstUndownloadIndex, 2);
 
-                connecting = true;
-                Thread t = new Thread(StartDownload);
-                t.Start(firstUndownloadIndex);
+                BeginDownload(firstUndownloadIndex);
             }
         }
         public void SaveAllTasks()
@@ -476,6 +472,18 @@ namespace GMusicBox
             catch
             {
             }
+        }
+        /// <summary>
+        /// Starts the task at index on a thread of its own.
+        /// </summary>
+        void BeginDownload(int index)
+        {
+            // Speed for the new download is measured from zero.
+            oldDownloadedSize = 0;
+
+            connecting = true;
+            Thread t = new Thread(StartDownload);
+            t.Start(index);
         }
         delegate void SetTimerEnableCallBack();
         void StartDownload(object index)
@@ -602,12 +610,7 @@ namespace GMusicBox
 
             if (downloadingIndex == -1 && !connecting)
             {
-                // Speed for the new download is measured from zero.
-                oldDownloadedSize = 0;
-
-                connecting = true;
-                Thread t = new Thread(StartDownload);
-                t.Start(dgw.SelectedRows[0].Index);
+                BeginDownload(dgw.SelectedRows[0].Index);
             }
             else
             {
@@ -668,11 +671,7 @@ namespace GMusicBox
                     // If another task is active or starting, this one is not started here.
                     if (downloadingIndex == -1 && !connecting)
                     {
-                        oldDownloadedSize = 0;
-
-                        connecting = true;
-                        Thread t = new Thread(StartDownload);
-                        t.Start(index);
+                        BeginDownload(index);
                     }
 
                 }
