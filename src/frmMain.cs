@@ -1195,8 +1195,9 @@ namespace GMusicBox
 				if (hid) return;
 				// Gray bar shows the downloaded fraction over an inner width of Width - 3. With
 				// the 319 px panel that is 316 px, so a half-downloaded song draws 158 px.
-				if(mder.IsDownloadCompleted) using (SolidBrush b = new SolidBrush(Color.FromArgb(216, 216, 216))) e.Graphics.FillRectangle(b, new Rectangle(1, 1, panProgress.Width - 3, 3));
-				else using (SolidBrush b = new SolidBrush(Color.FromArgb(216, 216, 216))) e.Graphics.FillRectangle(b, new Rectangle(1, 1, (int)((double)(panProgress.Width - 3) / mder.FileLength * mder.DownloadedSize), 3));
+				using (SolidBrush b = new SolidBrush(Color.FromArgb(216, 216, 216)))
+					if(mder.IsDownloadCompleted) e.Graphics.FillRectangle(b, new Rectangle(1, 1, panProgress.Width - 3, 3));
+					else e.Graphics.FillRectangle(b, new Rectangle(1, 1, (int)((double)(panProgress.Width - 3) / mder.FileLength * mder.DownloadedSize), 3));
 				if (PlayingSong == null) return;
 				if (!(be.PlayState == BassPlayState.Stopped))
 				{
